@@ -1,0 +1,34 @@
+using UnityEngine; 
+/// <summary>
+/// Plays this object's particles on every recovery_hp event. The listener is added in Awake and
+/// removed in OnDestroy, so it also fires while disabled.
+/// </summary>
+public class CarRecoveryHp : MonoBehaviour 
+{ 
+  ParticleSystem ps; 
+  
+  void Awake () 
+  { 
+    GameEventHelper.dispatcher.addEventListener(GameEventType.recovery_hp.ToString(), RecoveryHp); 
+  } 
+  
+  void Start () 
+  { 
+    ps = GetComponent<ParticleSystem>(); 
+  } 
+  
+  void Update () 
+  { 
+    
+  } 
+  
+  void OnDestroy() 
+  { 
+      GameEventHelper.dispatcher.removeEventListener(GameEventType.recovery_hp.ToString(), RecoveryHp); 
+  } 
+  
+  void RecoveryHp(GameEvent gameEvent)
+  { 
+    ps.Play(); 
+  } 
+}   

@@ -1,0 +1,34 @@
+using UnityEngine; 
+/// <summary>
+/// Plays this object's particles on every oil_change event. The listener is added in Awake and
+/// removed in OnDestroy, so it also fires while disabled.
+/// </summary>
+public class CarRecoveryOil : MonoBehaviour 
+{ 
+  ParticleSystem ps; 
+  
+  void Awake () 
+  { 
+    GameEventHelper.dispatcher.addEventListener(GameEventType.oil_change.ToString(), RecoveryOil); 
+  } 
+  
+  void Start () 
+  { 
+    ps = GetComponent<ParticleSystem>(); 
+  } 
+  
+  void Update () 
+  { 
+    
+  } 
+  
+  void OnDestroy() 
+  { 
+      GameEventHelper.dispatcher.removeEventListener(GameEventType.oil_change.ToString(), RecoveryOil); 
+  } 
+  
+  void RecoveryOil(GameEvent gameEvent)
+  { 
+    ps.Play(); 
+  } 
+} 

@@ -1,0 +1,3 @@
+namespace IxdaRen.Internal.SwiftShadows {
+	public class RecompiledMarker { }
+}

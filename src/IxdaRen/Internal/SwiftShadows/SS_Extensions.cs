@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace IxdaRen.Internal.SwiftShadows {
+	public static class SS_Extensions {
+		public static void SetActive(GameObject go, bool active) {
+			go.SetActive(active);
+		}
+
+		public static bool IsActiveInHierarchy(GameObject gameObject) {
+			return gameObject.activeInHierarchy;
+		}
+	}
+}
