@@ -1,0 +1,9 @@
+/// <summary>
+/// 统计事件ID
+/// </summary>
+public enum UmengEvent
+{
+    Store_buy,
+    Unlock,
+    UpGrade
+}

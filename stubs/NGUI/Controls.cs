@@ -1,0 +1,77 @@
+// Replacement for NGUI 3's UIButton, UIToggle, UIInput, UISpriteAnimation and UIEventListener,
+// written from the game's callers and NGUI's documented behaviour. Each holds its state; the host
+// raises the clicks and presses through UIEventListener.
+using UnityEngine;
+
+/// <summary>A button: whether it takes input, and the sprite it shows normally.</summary>
+public class UIButton : MonoBehaviour
+{
+    public bool isEnabled = true;
+    string mNormalSprite;
+
+    /// <summary>Setting it also shows the sprite on this object's UISprite, if any.</summary>
+    public string normalSprite
+    {
+        get { return mNormalSprite; }
+        set
+        {
+            mNormalSprite = value;
+            UISprite sprite = GetComponent<UISprite>();
+            if (sprite != null) sprite.spriteName = value;
+        }
+    }
+}
+
+/// <summary>A check box; on Start it takes the startsActive state.</summary>
+public class UIToggle : MonoBehaviour
+{
+    public bool startsActive;
+    public bool value;
+
+    void Start()
+    {
+        value = startsActive;
+    }
+}
+
+/// <summary>A text input field.</summary>
+public class UIInput : MonoBehaviour
+{
+    public string value = "";
+}
+
+/// <summary>Cycles the sibling UISprite through the atlas sprites named namePrefix*.</summary>
+public class UISpriteAnimation : MonoBehaviour
+{
+    public string namePrefix = "";
+    public int framesPerSecond = 30;
+    UIAtlas mAtlas;
+
+    /// <summary>The atlas the frames were last taken from.</summary>
+    public UIAtlas atlas { get { return mAtlas; } }
+
+    /// <summary>Takes the frames again from the sibling UISprite's (maybe new) atlas.</summary>
+    public void RebuildSpriteList()
+    {
+        UISprite sprite = GetComponent<UISprite>();
+        mAtlas = sprite != null ? sprite.atlas : null;
+    }
+}
+
+/// <summary>Per-object input callbacks.</summary>
+public class UIEventListener : MonoBehaviour
+{
+    public delegate void VoidDelegate(GameObject go);
+    public delegate void BoolDelegate(GameObject go, bool state);
+
+    public VoidDelegate onClick;
+    public BoolDelegate onPress;
+
+    /// <summary>The object's listener, added if it has none.</summary>
+    public static UIEventListener Get(GameObject go)
+    {
+        UIEventListener listener = go.GetComponent<UIEventListener>();
+        if (listener == null) listener = go.AddComponent<UIEventListener>();
+        return listener;
+    }
+}

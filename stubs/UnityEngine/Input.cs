@@ -1,0 +1,80 @@
+// Stand-in for UnityEngine's Input, KeyCode, Event and EventType (Unity is not available here).
+// Host hooks (not Unity API): Input.SetAxis, Input.SetKeyDown, Input.SetMouseButtonDown, the
+// Input.acceleration setter, the Event.current setter and Engine.QueueEvent.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Input
+    {
+        static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+        static HashSet<KeyCode> pendingKeys = new HashSet<KeyCode>(), downKeys = new HashSet<KeyCode>(), upKeys = new HashSet<KeyCode>();
+        static HashSet<int> pendingButtons = new HashSet<int>(), downButtons = new HashSet<int>(), upButtons = new HashSet<int>();
+
+        public static Vector3 acceleration { get; set; }
+
+        public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
+
+        /// <summary>Host hook: the axis keeps this value until set again.</summary>
+        public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
+
+        /// <summary>Host hook: a tap of the key; GetKeyDown/GetKey are true during the next frame, GetKeyUp the one after.</summary>
+        public static void SetKeyDown(KeyCode key) { pendingKeys.Add(key); }
+
+        public static bool GetKeyDown(KeyCode key) { return downKeys.Contains(key); }
+        public static bool GetKey(KeyCode key) { return downKeys.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return upKeys.Contains(key); }
+
+        /// <summary>Host hook: a click of the mouse button, like SetKeyDown.</summary>
+        public static void SetMouseButtonDown(int button) { pendingButtons.Add(button); }
+
+        public static bool GetMouseButtonDown(int button) { return downButtons.Contains(button); }
+        public static bool GetMouseButton(int button) { return downButtons.Contains(button); }
+        public static bool GetMouseButtonUp(int button) { return upButtons.Contains(button); }
+
+        internal static void NewFrame()
+        {
+            upKeys = downKeys; downKeys = pendingKeys; pendingKeys = new HashSet<KeyCode>();
+            upButtons = downButtons; downButtons = pendingButtons; pendingButtons = new HashSet<int>();
+        }
+
+        internal static void Reset()
+        {
+            axes.Clear();
+            pendingKeys.Clear(); downKeys.Clear(); upKeys.Clear();
+            pendingButtons.Clear(); downButtons.Clear(); upButtons.Clear();
+            acceleration = Vector3.zero;
+        }
+    }
+
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
+        Menu = 319, Mouse0 = 323, Mouse1 = 324,
+    }
+
+    /// <summary>A GUI event handed to OnGUI; the host sets current (or queues it with Engine.QueueEvent).</summary>
+    public class Event
+    {
+        public static Event current { get; set; }
+
+        public EventType type { get; set; }
+        public Vector2 mousePosition { get; set; }
+        public Vector2 delta { get; set; }
+
+        public Event() { }
+    }
+
+    public enum EventType
+    {
+        MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5,
+        ScrollWheel = 6, Repaint = 7, Layout = 8, Ignore = 11, Used = 12,
+        [Obsolete("Use MouseDown instead (UnityUpgradable) -> MouseDown")] mouseDown = 0,
+        [Obsolete("Use MouseUp instead (UnityUpgradable) -> MouseUp")] mouseUp = 1,
+        [Obsolete("Use MouseDrag instead (UnityUpgradable) -> MouseDrag")] mouseDrag = 3,
+    }
+}
