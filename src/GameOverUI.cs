@@ -74,6 +74,7 @@ public class GameOverUI : MonoBehaviour {
                 distance.text = "-";
                 distanceMoney.text = "-";
                 break;
+            case GameModel.Casual:
             case GameModel.Newbie:
                 money = Mathf.CeilToInt(float.Parse(distanceMoney.text) + float.Parse(highSpeedMoney.text) + int.Parse(destroyCarMoney.text) + int.Parse(overTakeMoney.text));
                 suspect.transform.parent.gameObject.SetActive(false);
