@@ -58,6 +58,14 @@ public static class Commands
                     }
                 }
                 break;
+            case "type":
+                // Types text into the UIInput at PATH: `type PATH TEXT`.
+                target = Find(words[1]);
+                if (target != null)
+                {
+                    target.GetComponent<UIInput>().value = rest.Substring(words[1].Length).Trim();
+                }
+                break;
             case "key":
                 Input.SetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), rest));
                 break;

@@ -1,7 +1,10 @@
 using UnityEngine;
 
-/// <summary>Scene 0, the home menu, built from the game's classes.</summary>
-public static class HomeScene
+/// <summary>
+/// Scene 0, the home menu, built from the game's classes: the data and sound managers, the home
+/// page with its panels (HomeScene*.cs), the dialogs, the store and the floating tips.
+/// </summary>
+public static partial class HomeScene
 {
     public static void Build()
     {
@@ -10,7 +13,10 @@ public static class HomeScene
         Config();
         Sound();
         GameObject ui = Kit.Obj("UI Root");
-        HomePage(ui);
+        GameObject loading = HomePage(ui);
+        Dialogs(ui, loading);
+        Store(ui);
+        Hud(ui);
     }
 
     /// <summary>The data the inspector held, and the phone's answer receiver.</summary>
@@ -19,15 +25,15 @@ public static class HomeScene
         GameObject config = Kit.Obj("Config");
         config.AddComponent<CarConfig>()._carPropertys = GameDataFiles.Cars();
         config.AddComponent<SceneConfig>()._scenePropertys = GameDataFiles.Stages();
-        config.AddComponent<ProductConfig>().productAttribute = GameDataFiles.Products();
+        // ProductConfig keeps itself across scenes (DontDestroyOnLoad), so it has its own object.
+        Kit.Obj("ProductConfig").AddComponent<ProductConfig>().productAttribute = GameDataFiles.Products();
         Kit.Obj("EventListener").AddComponent<EventListener>();
     }
 
     static void Sound()
     {
         GameObject music = Kit.Obj("MusicManger");
-        AudioSource bgmSource = music.AddComponent<AudioSource>();
-        bgmSource.playOnAwake = false;
+        music.AddComponent<AudioSource>().playOnAwake = false;
         music.AddComponent<MusicManger>().bgm = new[] { new AudioClip { name = "bgm1", length = 60 }, new AudioClip { name = "bgm2", length = 60 } };
 
         GameObject effect = Kit.Obj("EffectSoundManger");
@@ -40,29 +46,59 @@ public static class HomeScene
         }
     }
 
-    static void HomePage(GameObject ui)
+    /// <summary>The home page and its panels; returns the loading screen.</summary>
+    static GameObject HomePage(GameObject ui)
     {
         GameObject home = Kit.Obj("HomePage", ui);
         HomePageUI page = home.AddComponent<HomePageUI>();
-        page.splash = Splash(home);
-        page.carport = Kit.Obj("Carport", home, false);
-        page.scene = Kit.Obj("Scene", home, false);
-        page.gameModel = Kit.Obj("GameModel", home, false);
-        page.banner = Kit.Obj("Banner", home, false);
-        page.multiPlayer = Kit.Obj("MultiPlayer", home, false);
         page.black = Kit.Sprite(home, "Black", "black").gameObject;
         page.black.SetActive(false);
-        page.freeGold = Kit.Obj("FreeGold", home, false);
+        page.banner = Banner(home);
+        page.splash = Splash(home);
+        page.carport = Carport(home, page);
+        page.gameModel = Mode(home, page);
+        page.scene = Stage(home, page);
+        page.multiPlayer = Multiplayer(home, page);
+        page.freeGold = Kit.Button(home, "FreeGold", g => { }, false);
         page.loading = Loading(home);
+        return page.loading;
+    }
+
+    /// <summary>The top bar: cash and gold.</summary>
+    static GameObject Banner(GameObject home)
+    {
+        GameObject banner = Kit.Obj("Banner", home, false);
+        CurrencyUI currency = banner.AddComponent<CurrencyUI>();
+        currency.money = Kit.Label(banner, "Money");
+        currency.gold = Kit.Label(banner, "Gold");
+        return banner;
     }
 
     static GameObject Splash(GameObject home)
     {
         GameObject splash = Kit.Obj("Splash", home);
         SplashUI ui = splash.AddComponent<SplashUI>();
-        Kit.Button(splash, "Start", ui.BtnClick);
-        Kit.Button(splash, "QuickStart", ui.BtnClick);
+        foreach (string name in new[] { "Start", "Multiplayer", "QuickStart", "Setting", "MoreGame", "Share" })
+        {
+            Kit.Button(splash, name, ui.BtnClick);
+        }
+        ui.setting = Setting(splash);
         return splash;
+    }
+
+    /// <summary>Settings: gravity or touch control, music, sound.</summary>
+    static GameObject Setting(GameObject splash)
+    {
+        GameObject setting = Kit.Obj("SettingPanel", splash, false);
+        SettingUI ui = setting.AddComponent<SettingUI>();
+        ui.gravity = Kit.Button(setting, "Gravity", ui.Control).AddComponent<UIToggle>();
+        ui.touch = Kit.Button(setting, "Touch", ui.Control).AddComponent<UIToggle>();
+        Kit.Button(setting, "Close", g => ui.Close());
+        GameObject music = Kit.Button(setting, "Music", g => g.GetComponent<Music>().TurnOnAndOffMusic());
+        music.AddComponent<Music>();
+        GameObject sound = Kit.Button(setting, "Sound", g => g.GetComponent<Sound>().TurnOnAndOffSound());
+        sound.AddComponent<Sound>();
+        return setting;
     }
 
     static GameObject Loading(GameObject home)
@@ -75,5 +111,15 @@ public static class HomeScene
         ui.progressText = Kit.Label(loading, "Progress");
         ui.tipsDesc = Kit.Label(loading, "Tips");
         return loading;
+    }
+
+    /// <summary>The floating tips (car_info_tips): no network, not enough gold, and so on.</summary>
+    static void Hud(GameObject ui)
+    {
+        GameObject hud = Kit.Obj("HudText", ui);
+        HudTextManger manger = hud.AddComponent<HudTextManger>();
+        manger.hp = Kit.Add<HUDText>(hud, "Hp");
+        manger.oil = Kit.Add<HUDText>(hud, "Oil");
+        manger.message = Kit.Add<HUDText>(hud, "Message");
     }
 }

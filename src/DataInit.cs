@@ -41,6 +41,7 @@ public class DataInit : MonoBehaviour {
             GlobalVariable.currentCarModel = new CarModel(1, 1, 0, 0, 0, 0, 0);
             GlobalVariable.isNewbie = true;
             GlobalVariable.player = new PlayerModel(0, 0, 1, 1);
+            GlobalVariable.mutliplayerName = GameDataManger.GetUsername();
             GameData.Set<PlayerModel>(GameKey.Player.ToString(), GlobalVariable.player);
             // The save key is the CarStatus name with the car index appended, so each car stores
             // its upgrades under its own key.

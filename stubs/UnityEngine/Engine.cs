@@ -416,8 +416,8 @@ namespace UnityEngine
             foreach (InvokeEntry e in invokes.ToArray())
             {
                 if (e.cancelled || e.owner.destroyed) { e.cancelled = true; continue; }
-                // Paused while the object is inactive.
-                if (!e.owner.gameObject.activeInHierarchy || e.due > Time.now + 1e-6) continue;
+                // Runs on an inactive object too (as Unity's Invoke; only coroutines stop).
+                if (e.due > Time.now + 1e-6) continue;
                 if (e.rate > 0f) e.due += e.rate;
                 else if (e.rate == 0f) e.due = Time.now + 1e-5;
                 else e.cancelled = true;
