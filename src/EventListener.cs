@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using LitJson;
 
 public class EventListener : MonoBehaviour
 {
@@ -147,6 +148,83 @@ public class EventListener : MonoBehaviour
 		parameters.Add("result", "Cancel");
 		UmengInterface.TrackEvent(UmengEvent.Store_buy, parameters);
 		GlobalVariable.isPaymentComplete = true;
+	}
+
+	/// <summary>
+	/// Native 代码会调用此方法，告知登录结果，"OK"为成功；成功后获取好友排行
+	/// </summary>
+	/// <param name="info">Info.</param>
+	public void LoginResult(string info)
+	{
+		Debug.Log("LoginResult: " + info);
+		if (info == "OK")
+		{
+			RankInterface.GetFriendScore("NormalMode");
+		}
+		GameEventHelper.dispatcher.dispatchEvent(new GameEvent(GameEventType.loginResult.ToString(), info), this);
+	}
+
+	/// <summary>
+	/// Native 代码会调用此方法，返回好友排行 [{"rank":"1","score":123,"user":"You","icon":"null","me":true}]
+	/// 本局从榜尾开始追赶：myOilModeRank 为榜单人数+1（与默认的前十名之后的11相同）
+	/// </summary>
+	/// <param name="info">Info.</param>
+	public void FriendRankData(string info)
+	{
+		GlobalVariable.oilMode = ParseRank(info);
+		GlobalVariable.myOilModeRank = GlobalVariable.oilMode.Count + 1;
+		GameEventHelper.dispatcher.dispatchEvent(new GameEvent("oilMode_friend_data", null), this);
+	}
+
+	/// <summary>
+	/// Native 代码会调用此方法，返回全球排行
+	/// </summary>
+	/// <param name="info">Info.</param>
+	public void WorldRankData(string info)
+	{
+		GlobalVariable.oilModeWorld = ParseRank(info);
+		GameEventHelper.dispatcher.dispatchEvent(new GameEvent(GameEventType.oilMode_world_data.ToString(), null), this);
+	}
+
+	/// <summary>
+	/// 解析排行榜，标记"me"的一行即为自己(meModel)
+	/// </summary>
+	private static List<RankModel> ParseRank(string info)
+	{
+		List<RankModel> list = new List<RankModel>();
+		JsonData rows = JsonMapper.ToObject(info);
+		for (int i = 0; i < rows.Count; i++)
+		{
+			RankModel model = new RankModel();
+			model.rank = rows[i]["rank"].ToString();
+			model.score = (int)rows[i]["score"];
+			model.user = rows[i]["user"].ToString();
+			model.icon = rows[i]["icon"].ToString();
+			if (rows[i].ContainsKey("me") && (bool)rows[i]["me"])
+			{
+				GlobalVariable.meModel = model;
+			}
+			list.Add(model);
+		}
+		return list;
+	}
+
+	/// <summary>
+	/// Native 代码会调用此方法，告知分享结果；今天第一次分享成功奖励金币(首次20，以后5)
+	/// </summary>
+	/// <param name="info">Info.</param>
+	public void ShareResult(string info)
+	{
+		Debug.Log("ShareResult: " + info);
+		if (info == "OK" && GlobalVariable.shareRewardValue > 0)
+		{
+			GlobalVariable.player.gold += GlobalVariable.shareRewardValue;
+			GameDataManger.SetPlayerModel();
+			GameDataManger.SetTodayShareStatus(true);
+			GlobalVariable.shareRewardValue = 0;
+			GameEventHelper.dispatcher.dispatchEvent(new GameEvent(GameEventType.gold_change.ToString()), this);
+		}
+		GameEventHelper.dispatcher.dispatchEvent(new GameEvent("share_reward", info), this);
 	}
 
 	//购买回调的方法类型
