@@ -131,6 +131,14 @@ public static class Commands
             {
                 Console.WriteLine(path + " [" + sprite.spriteName + (sprite.fillAmount < 1f ? " " + sprite.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "") + "]");
             }
+            HUDText hud = go.GetComponent<HUDText>();
+            if (hud != null)
+            {
+                foreach (HUDText.Entry entry in hud.entries)
+                {
+                    Console.WriteLine(path + " ~ \"" + entry.text + "\"");
+                }
+            }
             UIProgressBar bar = go.GetComponent<UIProgressBar>();
             if (bar != null)
             {

@@ -74,6 +74,7 @@ public class GameOverUI : MonoBehaviour {
                 distance.text = "-";
                 distanceMoney.text = "-";
                 break;
+            case GameModel.Casual:
             case GameModel.Newbie:
                 money = Mathf.CeilToInt(float.Parse(distanceMoney.text) + float.Parse(highSpeedMoney.text) + int.Parse(destroyCarMoney.text) + int.Parse(overTakeMoney.text));
                 suspect.transform.parent.gameObject.SetActive(false);
@@ -83,6 +84,8 @@ public class GameOverUI : MonoBehaviour {
         }
         // Remaining amount still to count up; the counting in Update stops once this reaches zero.
         moneyTemp = money;
+        // Nothing to count up: the buttons show at once.
+        if (moneyTemp == 0) btn.SetActive(true);
     }
 	
 	// Update is called once per frame
@@ -106,6 +109,7 @@ public class GameOverUI : MonoBehaviour {
                     // Money is credited only when the count reaches zero, at the same moment the
                     // buttons appear.
                     GlobalVariable.player.money += money;
+                    GameDataManger.SetPlayerModel();
                     GameEventHelper.dispatcher.dispatchEvent(new GameEvent("money_change", null), this);
                 }
             }
@@ -119,6 +123,7 @@ public class GameOverUI : MonoBehaviour {
 
                 AdMobInterface.DisplayInterstitial(20);
                 GlobalVariable.player.money += money;
+                GameDataManger.SetPlayerModel();
                 GameEventHelper.dispatcher.dispatchEvent(new GameEvent("money_change", null), this);
             }
 

@@ -47,8 +47,9 @@ namespace UnityEngine
     {
         public Collider collider { get; }
         public Rigidbody rigidbody { get; }
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
+        // As in Unity: the object of the Rigidbody that was hit when there is one, else the collider's.
+        public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
+        public Transform transform { get { return gameObject.transform; } }
         public Vector3 relativeVelocity { get; }
 
         internal Collision(Collider other, Collider self)
