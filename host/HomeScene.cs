@@ -59,7 +59,7 @@ public static partial class HomeScene
         page.gameModel = Mode(home, page);
         page.scene = Stage(home, page);
         page.multiPlayer = Multiplayer(home, page);
-        page.freeGold = Kit.Button(home, "FreeGold", g => { }, false);
+        page.freeGold = Kit.Obj("FreeGold", home, false);
         page.loading = Loading(home);
         return page.loading;
     }

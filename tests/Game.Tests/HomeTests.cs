@@ -19,6 +19,14 @@ public class HomeTests
         return "PlayerModel _|_ Player _|_ {\"money\":" + money + ",\"gold\":" + gold + ",\"hpBox\":1,\"n2o\":1}";
     }
 
+    /// <summary>Runs the commands on the session; no job may throw.</summary>
+    static string Play(HostSession session, params string[] commands)
+    {
+        string output = session.Run(commands);
+        Assert.DoesNotContain("[Exception]", output);
+        return output;
+    }
+
     static string Saved(HostSession session, string key)
     {
         return File.ReadAllText(session.SaveFile).Split("\n_|_\n").First(e => e.Split(" _|_ ")[1] == key).Split(" _|_ ")[2];
@@ -28,11 +36,11 @@ public class HomeTests
     public void StartOnAFirstRunAndQuickStartLaterLoadTheRace()
     {
         HostSession session = new HostSession();
-        string first = session.Run("click Splash/Start", "wait 1", "show", "wait 6", "click Splash/Start");
+        string first = Play(session, "click Splash/Start", "wait 1", "show", "wait 6", "click Splash/Start");
         Assert.Contains("Loading/Progress = \"", first);
         Assert.Contains("no active object at Splash/Start", first);
         Assert.Equal("False", Saved(session, "IsFirst"));
-        string later = session.Run("click Splash/QuickStart", "wait 1", "show", "wait 6", "click Splash/Start");
+        string later = Play(session, "click Splash/QuickStart", "wait 1", "show", "wait 6", "click Splash/Start");
         Assert.Contains("Loading/Progress = \"", later);
         Assert.Contains("no active object at Splash/Start", later);
     }
@@ -40,20 +48,22 @@ public class HomeTests
     [Fact]
     public void MenuButtonsOpenTheGarageTheSettingsTheMoreGamesLinkAndTheShareDialog()
     {
-        string output = Later().Run("click Splash/Start", "wait 1.5", "show", "key Escape", "wait 1.5",
+        HostSession session = Later();
+        string output = Play(session, "click Splash/Start", "wait 1.5", "show", "key Escape", "wait 1.5",
             "click Splash/Setting", "show", "click SettingPanel/Close", "click Splash/MoreGame",
             "click Splash/Share", "wait 0.5", "type Share/Content Beat me", "click Share/ShareFb", "wait 0.5", "show");
         Assert.Contains("Carport/Left/Play []", output);
         Assert.Contains("SettingPanel/Music [pause_xk_2]", output);
         Assert.Contains("[OpenURL] http://www.gamestudio.example/moregames/", output);
         Assert.Contains("[Phone] Share(Beat me, )", output);
+        Assert.Contains("\"gold\":20", Saved(session, "Player"));
         Assert.DoesNotContain("Dialogs/Share [", output.Substring(output.LastIndexOf("[Phone] Share")));
     }
 
     [Fact]
     public void EscapeOpensTheExitDialogWhichClosesTriesAndExits()
     {
-        string output = Later().Run("key Escape", "wait 0.5", "show", "click Exit/Try", "click Exit/Close", "wait 0.5",
+        string output = Play(Later(), "key Escape", "wait 0.5", "show", "click Exit/Try", "click Exit/Close", "wait 0.5",
             "click Exit/Close", "key Escape", "wait 0.5", "click Exit/Exit", "wait 1");
         Assert.Contains("Dialogs/Exit [dialog_bg]", output);
         Assert.Contains("[OpenURL] market://", output);
@@ -64,7 +74,7 @@ public class HomeTests
     [Fact]
     public void GarageSelectsACarByTileArrowAndSwipe()
     {
-        string output = Later().Run("click Splash/Start", "wait 1.5", "click Item1/Car2", "show", "swipe -100", "show",
+        string output = Play(Later(), "click Splash/Start", "wait 1.5", "click Item1/Car2", "show", "swipe -100", "show",
             "wait 0.5", "click PreviewCar/Right", "wait 0.5", "show", "swipe 100", "wait 0.5", "show");
         string[] shows = output.Split("Banner/Money");
         Assert.Contains("Unlock/MoneyBg/Label = \"x5000\"", shows[1]);
@@ -78,7 +88,7 @@ public class HomeTests
     public void UnlockingACarSpendsCashOrGoldOrShowsTheLackDialogAndThePoliceCarOpensPoliceMode()
     {
         HostSession session = Later(Player(3000, 250));
-        string output = session.Run("click Splash/Start", "wait 1.5", "click Item1/Car1", "click Carport/Left/Unlock",
+        string output = Play(session, "click Splash/Start", "wait 1.5", "click Item1/Car1", "click Carport/Left/Unlock",
             "wait 0.5", "show", "click Item1/Car2", "click Carport/Left/Unlock", "wait 0.5", "show",
             "click Lack/Close", "wait 0.5", "click PreviewCar/Right", "click Item2/Car7", "click Carport/Left/Unlock", "wait 0.5", "show");
         string[] shows = output.Split("Banner/Money");
@@ -97,7 +107,7 @@ public class HomeTests
     {
         HostSession session = Later(Player(1000, 3),
             "CarModel _|_ CarStatus0 _|_ {\"status\":1,\"n2oStatus\":0,\"engineLevel\":0,\"n2oLevel\":0,\"tyreLevel\":0,\"hpLevel\":0,\"oilLevel\":0}");
-        string output = session.Run("click Splash/Start", "wait 1.5", "click N2o/Detail/Install", "click N2o/Detail/UpGrade",
+        string output = Play(session, "click Splash/Start", "wait 1.5", "click N2o/Detail/Install", "click N2o/Detail/UpGrade",
             "click Engin/Title", "wait 1", "click Engin/Detail/UpGrade", "click Hp/Title", "wait 1", "click Hp/Detail/UpGrade",
             "click Tyres/Title", "wait 1", "click Tyres/Detail/UpGrade", "click Tank/Title", "wait 1", "click Tank/Detail/UpGrade",
             "wait 0.5", "show");
@@ -113,7 +123,7 @@ public class HomeTests
     public void TheStoreTradesGoldForCashPagesAnswersGoldPacksUnpaidAndCloses()
     {
         HostSession session = Later(Player(0, 50));
-        string output = session.Run("click Splash/Start", "wait 1.5", "click Item1/Car1", "click Carport/Left/Unlock", "wait 0.5",
+        string output = Play(session, "click Splash/Start", "wait 1.5", "click Item1/Car1", "click Carport/Left/Unlock", "wait 0.5",
             "click Lack/Get", "wait 0.5", "show", "click Cash/MoneyItem1/Cash2", "wait 1.5", "click Cash/Down", "click Gold/Down",
             "click Gold/Up", "wait 0.5", "click GoldItem1/Gold1", "wait 0.5", "show", "click StorePanel/Close", "wait 0.5", "click Store/StoreBg");
         string[] shows = output.Split("Banner/Money");
@@ -132,7 +142,7 @@ public class HomeTests
     public void LockedPoliceModeLeadsToThePoliceCarAndCasualToTheDensityDialog()
     {
         HostSession session = Later();
-        string output = session.Run("click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5",
+        string output = Play(session, "click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5",
             "click ModeSelect/Right", "wait 0.5", "click Item2/Police", "wait 0.5", "click Police/Get", "wait 1.5", "show",
             "click Item1/Car0", "click Carport/Left/Play", "wait 1.5", "click Item2/Casual", "wait 0.5", "show", "click Density/High", "wait 1.5", "show");
         string[] shows = output.Split("Banner/Money");
@@ -140,7 +150,7 @@ public class HomeTests
         Assert.Contains("Dialogs/Density [dialog_bg]", shows[2]);
         Assert.Contains("Scene/Stage/Play []", shows[3]);
         Assert.Equal("4", Saved(session, "CurrentMode"));
-        string quick = session.Run("click Splash/QuickStart", "wait 0.5", "click Density/Low", "wait 1", "show");
+        string quick = Play(session, "click Splash/QuickStart", "wait 0.5", "click Density/Low", "wait 1", "show");
         Assert.Contains("Loading/Progress", quick);
     }
 
@@ -148,7 +158,7 @@ public class HomeTests
     public void AStageIsUnlockedAndPlayedThroughTheLoadingScreen()
     {
         HostSession session = Later(Player(3500, 0));
-        string output = session.Run("click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5",
+        string output = Play(session, "click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5",
             "click Item1/Normal", "wait 1.5", "click Stage/Right", "wait 0.6", "click Stage/Unlock", "wait 0.5", "show",
             "click Stage/Play", "wait 1", "show", "wait 6", "click Stage/Play");
         Assert.Contains("Banner/Money = \"500\"", output);
@@ -163,9 +173,9 @@ public class HomeTests
     public void SettingsAreSavedAndRestoredOnTheNextStart()
     {
         HostSession session = Later();
-        session.Run("click Splash/Setting", "click SettingPanel/Touch", "click SettingPanel/Music", "click SettingPanel/Sound");
+        Play(session, "click Splash/Setting", "click SettingPanel/Touch", "click SettingPanel/Music", "click SettingPanel/Sound");
         Assert.Equal("True", Saved(session, "ControlStatus"));
-        string output = session.Run("click Splash/Setting", "wait 0.1", "show");
+        string output = Play(session, "click Splash/Setting", "wait 0.1", "show");
         Assert.Contains("SettingPanel/Music [pause_xk_1]", output);
         Assert.Contains("SettingPanel/Sound [pause_xk_1]", output);
     }
@@ -174,10 +184,9 @@ public class HomeTests
     public void OnAFirstRunTheLobbyFillsWithComputerPlayersTakesANewNameAndCountsDownToTheRace()
     {
         HostSession session = new HostSession();
-        string output = session.Run("click Splash/Multiplayer", "wait 1.5", "click Carport/Left/Play", "wait 0.5", "show",
+        string output = Play(session, "click Splash/Multiplayer", "wait 1.5", "click Carport/Left/Play", "wait 0.5", "show",
             "wait 10", "click Me/ChangeName", "wait 0.5", "type ChangeName/Input Speedy", "click ChangeName/OK", "wait 1",
             "click MultiPlayer/Ready", "wait 4", "show", "wait 12", "click MultiPlayer/Ready");
-        Assert.DoesNotContain("[Exception]", output);
         Assert.Contains("Wait/Title = \"Creating room...\"", output);
         Assert.Contains("Player1/ScoreText = \"Credit\"", output);
         Assert.Contains("Me/Name = \"Speedy\"", output);
@@ -189,8 +198,23 @@ public class HomeTests
     [Fact]
     public void APlayerWhoIsNotReadyWhenTheCountdownEndsIsKicked()
     {
-        string output = Later().Run("click Splash/Multiplayer", "wait 1.5", "click Carport/Left/Play", "wait 32", "show");
+        string output = Play(Later(), "click Splash/Multiplayer", "wait 1.5", "click Carport/Left/Play", "wait 32", "show");
         Assert.Contains("Dialogs/Kick [dialog_bg]", output);
         Assert.Contains("Carport/Left/Play []", output);
+    }
+
+    [Fact]
+    public void SigningInShowsTheFriendAndWorldListsAndThePlayersOwnRank()
+    {
+        HostSession session = Later();
+        File.WriteAllText(Path.Combine(session.Folder, "Phone.json"), "{\"signedIn\":false,\"scores\":{\"NormalMode\":1234}}");
+        string output = Play(session, "click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5", "click Rank/Login",
+            "wait 0.5", "click RankList/WorldBtn", "wait 0.5", "show", "click RankList/FriendBtn", "wait 0.5", "show");
+        Assert.Contains("[Phone] LoginFacebook()", output);
+        Assert.Contains("Friend/Row0/Score = \"1234\"", output);
+        Assert.Contains("Friend/Row0/My [rank_me]", output);
+        Assert.Contains("World/Row0/Name = \"You\"", output);
+        Assert.Contains("MyRank/Rank = \"1\"", output);
+        Assert.Contains("MyRank/Score = \"1234\"", output);
     }
 }
