@@ -14,7 +14,8 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition { get { return lp; } set { lp = value; } }
-        public Quaternion localRotation { get { return lr; } set { lr = value; } }
+        // As Unity's Transform, an assigned rotation is normalized (the game assigns new Quaternion(0, 180, 0, 0)).
+        public Quaternion localRotation { get { return lr; } set { lr = Quaternion.Normalized(value); } }
         public Vector3 localScale { get { return ls; } set { ls = value; } }
         public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
 
@@ -27,7 +28,7 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return p == null ? lr : p.rotation * lr; }
-            set { lr = p == null ? value : Quaternion.Inverse(p.rotation) * value; }
+            set { lr = Quaternion.Normalized(p == null ? value : Quaternion.Inverse(p.rotation) * value); }
         }
 
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
