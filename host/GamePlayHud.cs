@@ -258,9 +258,9 @@ public static class GamePlayHud
         GameObject car = GamePlayScene.ModeCar("SuspectCar", "SuspectCar", "SuperFire", "CarCollision");
         car.AddComponent<BoxCollider>().size = new Vector3(1.2f, 1, 4);
         car.AddComponent<SuspectAI>().boom = boom;
-        GamePlayScene.Tigger<SuspectFrontTigger>(car, "Front", new Vector3(0, 0, 6), new Vector3(1.5f, 1, 6));
-        GamePlayScene.Tigger<SuspectLeftTigger>(car, "Left", new Vector3(-1.9f, 0, 0), new Vector3(1.5f, 1, 8));
-        GamePlayScene.Tigger<SuspectRightTigger>(car, "Right", new Vector3(1.9f, 0, 0), new Vector3(1.5f, 1, 8));
+        GamePlayScene.Tigger<SuspectFrontTigger>(car, "Front", new Vector3(0, 0, -6), new Vector3(1.5f, 1, 6));
+        GamePlayScene.Tigger<SuspectLeftTigger>(car, "Left", new Vector3(1.9f, 0, 0), new Vector3(1.5f, 1, 8));
+        GamePlayScene.Tigger<SuspectRightTigger>(car, "Right", new Vector3(-1.9f, 0, 0), new Vector3(1.5f, 1, 8));
 
         SuspectManger suspects = Kit.Obj("SuspectManger", hud).AddComponent<SuspectManger>();
         suspects.suspectCar = new[] { Engine.Prefab(car) };
@@ -301,9 +301,9 @@ public static class GamePlayHud
             ai.carIndex = i;
             ai.boom = boom;
             Kit.Add<BoxCollider>(car, "Body").size = new Vector3(1.2f, 1, 4);
-            GamePlayScene.Tigger<AIFrontTigger>(car, "Front", new Vector3(0, 0, 6), new Vector3(1.5f, 1, 6)).side = "Front";
-            GamePlayScene.Tigger<AIFrontTigger>(car, "Left", new Vector3(-1.9f, 0, 0), new Vector3(1.5f, 1, 8)).side = "Left";
-            GamePlayScene.Tigger<AIFrontTigger>(car, "Right", new Vector3(1.9f, 0, 0), new Vector3(1.5f, 1, 8)).side = "Right";
+            GamePlayScene.Tigger<AIFrontTigger>(car, "Front", new Vector3(0, 0, -6), new Vector3(1.5f, 1, 6)).side = "Front";
+            GamePlayScene.Tigger<AIFrontTigger>(car, "Left", new Vector3(1.9f, 0, 0), new Vector3(1.5f, 1, 8)).side = "Left";
+            GamePlayScene.Tigger<AIFrontTigger>(car, "Right", new Vector3(-1.9f, 0, 0), new Vector3(1.5f, 1, 8)).side = "Right";
             players.aiCar[i] = Engine.Prefab(car);
         }
         players.disatance = Kit.Obj("DistanceCheck", hud).AddComponent<DistanceCheck>();
