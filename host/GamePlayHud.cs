@@ -275,12 +275,14 @@ public static class GamePlayHud
     {
         NewbieUI newbie = Kit.Obj("NewbieUI", hud).AddComponent<NewbieUI>();
         newbie.step = new GameObject[5];
+        newbie.tips = new GameObject[5];
         for (int i = 0; i < newbie.step.Length; i++)
         {
+            // Close hides only the tip: the step (the fifth's super nitro keeps counting) stays.
             newbie.step[i] = Kit.Obj("Step" + (i + 1), newbie.gameObject, false);
-            Kit.Button(newbie.step[i], "OK", g => newbie.Close());
+            newbie.tips[i] = Kit.Obj("Tips", newbie.step[i]);
+            Kit.Button(newbie.tips[i], "OK", g => newbie.Close());
         }
-        newbie.tips = newbie.step;
         SuperN2oItem(newbie.step[4]);
         Skip skip = null;
         skip = Kit.Button(hud, "Skip", g => skip.SkipNewbie()).AddComponent<Skip>();
