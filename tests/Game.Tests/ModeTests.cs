@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>
+/// The other modes, each played through the host from the splash, on the save that leads there:
+/// DoubleLine, Time, Police and Casual by QuickStart on the saved mode, Newbie on a first run,
+/// Multiplayer through the garage and the lobby.
+/// </summary>
+public class ModeTests
+{
+    /// <summary>A later run's save (tutorial done) with these entries.</summary>
+    static HostSession Later(params string[] entries)
+    {
+        HostSession session = new HostSession();
+        string[] start = { "Boolean _|_ IsFirst _|_ False", "Boolean _|_ NewbieStatus _|_ False" };
+        File.WriteAllText(session.SaveFile, string.Join("\n_|_\n", start.Concat(entries)) + "\n_|_\n");
+        return session;
+    }
+
+    static string Mode(GameModel mode)
+    {
+        return "Int32 _|_ CurrentMode _|_ " + (int)mode;
+    }
+
+    /// <summary>QuickStart into the saved mode's race; full throttle once the countdown is over.</summary>
+    static string[] Race(params string[] commands)
+    {
+        return new[] { "click Splash/QuickStart", "wait 12", "axis Vertical 1" }.Concat(commands).ToArray();
+    }
+
+    static string[] Repeat(int times, params string[] commands)
+    {
+        return Enumerable.Repeat(commands, times).SelectMany(c => c).ToArray();
+    }
+
+    /// <summary>Every shown text or value of the objects whose path ends with path, in order.</summary>
+    static List<string> Values(string output, string path)
+    {
+        return Regex.Matches(output, Regex.Escape(path) + " (?:= \"([^\"]*)\"|<([0-9.]+)>)")
+            .Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToList();
+    }
+
+    static float Number(string text)
+    {
+        return float.Parse(Regex.Match(text, "-?[0-9.]+").Value, System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    static string Saved(HostSession session, string key)
+    {
+        return File.ReadAllText(session.SaveFile).Split("\n_|_\n").First(e => e.Split(" _|_ ")[1] == key).Split(" _|_ ")[2];
+    }
+
+    [Fact]
+    public void DoubleLineCountsTheWrongWaySecondsInTheOncomingLanesAndPaysThemAtGameOver()
+    {
+        string output = Later(Mode(GameModel.DoubleLine)).Run(Race(
+            "axis Horizontal -1", "wait 0.6", "axis Horizontal 0", "wait 10", "show", "wait 80", "show"));
+        Assert.DoesNotContain("Exception", output);
+        Assert.True(Number(Values(output, "GamePlay/DoubleLine/TopRight/Retrograde")[0]) > 9);
+        Assert.True(Number(Values(output, "GamePlay/DoubleLine/TopLeft/Hp/Label")[0]) < 300);
+        float wrongWay = Number(Values(output, "GameOver/Info/ReverLine/Num").Last());
+        Assert.True(wrongWay > 20, "wrong way: " + wrongWay);
+        Assert.Equal(Math.Ceiling(wrongWay).ToString(), Values(output, "GameOver/Info/ReverLine/Money").Last());
+    }
+
+    [Fact]
+    public void TimeRunsTheClockDownToTimeUpAndTheRainbowCarOfThirtyOvertakesAddsFifteenSeconds()
+    {
+        // A tougher car (armor level 4) and hp boxes last the race at full throttle; on this seed's
+        // traffic the car, kept left of the middle, meets a rainbow car.
+        HostSession session = Later(Mode(GameModel.Time),
+            "PlayerModel _|_ Player _|_ {\"money\":0,\"gold\":0,\"hpBox\":12,\"n2o\":1}",
+            "CarModel _|_ CarStatus0 _|_ {\"status\":1,\"n2oStatus\":1,\"engineLevel\":0,\"n2oLevel\":0,\"tyreLevel\":0,\"hpLevel\":4,\"oilLevel\":0}");
+        string output = session.Run(Race(new[] { "axis Horizontal -1", "wait 1", "axis Horizontal 0" }
+            .Concat(Repeat(12, new[] { "click Items/HpBox" }.Concat(Repeat(10, "wait 2", "show")).ToArray())).ToArray()));
+        Assert.DoesNotContain("Exception", output);
+        List<float> clock = Values(output, "GamePlay/Time/TopRight/Time").Select(Number).ToList();
+        Assert.InRange(clock[0], 175, 179);
+        // Every 2 seconds the clock falls by 2, or rises by 13: a rainbow car's 15 seconds.
+        List<float> steps = clock.Zip(clock.Skip(1), (a, b) => b - a).ToList();
+        Assert.Contains(steps, s => s > 12 && s < 14);
+        Assert.All(steps, s => Assert.True(s > 12 && s < 14 || s > -2.2f && s <= 0, "step " + s));
+        Assert.Equal(0f, clock.Last());
+        Assert.True(Number(Values(output, "GamePlay/Time/TopLeft/Hp/Label").Last()) > 0);
+        Assert.True(int.Parse(Values(output, "GameOver/Info/OverTake/Num").Last()) >= 30);
+        Assert.Contains("GameOver/Btn/Carport []", output);
+    }
+
+    [Fact]
+    public void PoliceSuspectsComeAheadTakeHitsAreSubduedByTheSuperNitroRespawnAndArePaid()
+    {
+        HostSession session = Later(Mode(GameModel.Police), "Int32 _|_ CurrentCar _|_ 7",
+            "CarModel _|_ CarStatus7 _|_ {\"status\":1,\"n2oStatus\":1,\"engineLevel\":0,\"n2oLevel\":0,\"tyreLevel\":0,\"hpLevel\":0,\"oilLevel\":0}",
+            "ModeModel _|_ Police _|_ {\"status\":1,\"highScore\":0}");
+        string output = session.Run(Race(new[] { "wait 5", "click Items/SuperN2o" }
+            .Concat(Repeat(8, "wait 3", "show")).Concat(new[] { "wait 100", "show" }).ToArray()));
+        Assert.DoesNotContain("Exception", output);
+        Assert.Contains("Police/MessageTips/Message = \"Suspect spotted!\"", output);
+        Assert.Matches("Police/Mile = \"[0-9]+m\"", output);
+        List<string> hp = Values(output, "Police/TopRight/SuspectHp/Label");
+        int subdued = hp.IndexOf("0%");
+        Assert.True(subdued > 0 && hp.Skip(subdued).Contains("100%"), string.Join(" ", hp));
+        int suspects = int.Parse(Values(output, "GameOver/Info/Suspect/Num").Last());
+        Assert.True(suspects >= 1);
+        Assert.Equal((suspects * 700).ToString(), Values(output, "GameOver/Info/Suspect/Money").Last());
+    }
+
+    [Fact]
+    public void CasualQuickPlayAsksTheDensityWhichHoldsTheRaceAndItsGameOverPays()
+    {
+        string[] play(string density) => new[] { "click Splash/QuickStart", "wait 0.5", "show", "click Density/" + density, "wait 12", "axis Vertical 1", "wait 20", "show" };
+        string low = Later(Mode(GameModel.Casual)).Run(play("Low"));
+        HostSession session = Later(Mode(GameModel.Casual));
+        string high = session.Run(play("High").Concat(new[] { "wait 80", "show" }).ToArray());
+        Assert.Contains("Dialogs/Density/High []", high);
+        // Denser traffic: more hits in the same 20 seconds.
+        float hpLow = Number(Values(low, "GamePlay/Casual/TopLeft/Hp/Label")[0]);
+        float hpHigh = Number(Values(high, "GamePlay/Casual/TopLeft/Hp/Label")[0]);
+        Assert.True(hpHigh < hpLow, hpHigh + " < " + hpLow);
+        string total = Values(high, "GameOver/Info/Total").Last();
+        Assert.True(int.Parse(total) > 0);
+        Assert.Contains("GameOver/Btn/Carport []", high);
+        Assert.Contains("{\"money\":" + total + ",", Saved(session, "Player"));
+    }
+
+    [Fact]
+    public void NewbieStepsPauseTheRaceOneByOneTheFifthFiresTheSuperNitroAndCarportOrSkipEndTheTutorial()
+    {
+        HostSession session = new HostSession();
+        string output = session.Run(new[] { "click Splash/Start", "wait 12", "axis Vertical 1", "wait 5", "show", "wait 3", "show", "click Step1/Tips/OK" }
+            .Concat(Enumerable.Range(2, 3).SelectMany(i => new[] { "wait 5.5", "click Step" + i + "/Tips/OK" }))
+            .Concat(new[] { "wait 5.5", "show", "click Step5/Tips/OK", "wait 1", "show", "wait 20", "show", "wait 100", "show", "click GameOver/Btn/Carport", "wait 6", "show" }).ToArray());
+        Assert.DoesNotContain("Exception", output);
+        List<string> distance = Values(output, "GamePlay/Newbie/TopRight/Distance");
+        Assert.Equal(distance[0], distance[1]);
+        Assert.DoesNotContain("no active object", output);
+        Assert.Contains("NewbieUI/Step1/Tips/OK []", output);
+        Assert.Equal(new[] { "1", "0", "0" }, Values(output, "Step5/SuperN2o/Num"));
+        // The super nitro ends (the speed is back under the nitro's) and the race goes on to its end.
+        Assert.True(Number(Values(output, "GamePlay/Newbie/TopRight/Speed")[4]) < 200);
+        Assert.Contains("GameOver/Info/Total", output);
+        Assert.Contains("HomePage/Carport/Left/Play []", output);
+        Assert.Equal("False", Saved(session, "NewbieStatus"));
+        Assert.Contains("\"n2o\":0}", Saved(session, "Player"));
+
+        session = new HostSession();
+        output = session.Run("click Splash/Start", "wait 17", "click Newbie/Skip", "wait 1", "show", "click SkipNewbieDialog/Skip", "wait 6", "show");
+        Assert.Contains("SkipNewbieDialog/Skip []", output);
+        Assert.Contains("HomePage/Carport/Left/Play []", output);
+        Assert.Equal("False", Saved(session, "NewbieStatus"));
+    }
+
+    [Fact]
+    public void MultiplayerRacesTheLobbysPlayersToTheFinishSavesTheCreditAndANetworkLossReturnsHome()
+    {
+        HostSession session = Later("String _|_ Username _|_ Ace", "Int32 _|_ Credit _|_ 50");
+        string[] lobby = { "click Splash/Multiplayer", "wait 1.5", "click Carport/Left/Play", "wait 16", "click MultiPlayer/Ready", "wait 24", "axis Vertical 1" };
+        string output = session.Run(lobby.Concat(Repeat(14, "wait 10", "show")).ToArray());
+        Assert.DoesNotContain("Exception", output);
+        Assert.Matches("Multiplayer/TopRight/Rank = \"[1-4] / 4\"", output);
+        List<float> toFinish = Values(output, "Multiplayer/TopRight/FinishDistance").Select(Number).ToList();
+        Assert.True(toFinish.Count > 5 && toFinish[0] > toFinish[5], string.Join(" ", toFinish));
+        List<string> names = Enumerable.Range(1, 4).Select(i => Values(output, "MultiplayerResult/Info/Player" + i + "/Name").Last()).ToList();
+        Assert.Contains("Ace", names);
+        Assert.Equal(4, names.Distinct().Count());
+        string row = "MultiplayerResult/Info/Player" + (names.IndexOf("Ace") + 1);
+        string credit = Values(output, row + "/Score").Last();
+        Assert.Equal(50 + (int)Number(Values(output, row + "/AddScore").Last()), int.Parse(credit));
+        Assert.Equal(credit, Saved(session, "Credit"));
+
+        output = session.Run(lobby.Concat(new[] { "wait 10", "network off", "wait 2", "show", "click NetErrorDialog/Exit", "wait 6", "show" }).ToArray());
+        Assert.Contains("NetErrorDialog/Exit []", output);
+        Assert.Contains("HomePage/Carport/Left/Play []", output);
+    }
+}
