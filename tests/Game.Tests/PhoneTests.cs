@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The phone side's answers reaching the game: rank lists, the friend to beat, share rewards, payments, ads.</summary>
+public class PhoneTests
+{
+    const string Later = "Boolean _|_ IsFirst _|_ False\n_|_\nBoolean _|_ NewbieStatus _|_ False\n_|_\n";
+
+    static HostSession LaterRun()
+    {
+        HostSession session = new HostSession();
+        File.WriteAllText(session.SaveFile, Later);
+        return session;
+    }
+
+    static string Play(HostSession session, params string[] commands)
+    {
+        string output = session.Run(commands);
+        Assert.DoesNotContain("[Exception]", output);
+        return output;
+    }
+
+    [Fact]
+    public void AGameOversScoreIsRankedAfterLoginAndBeatingItInTheNextRaceRunsTheVictoryScreen()
+    {
+        HostSession session = LaterRun();
+        string first = Play(session, "click Splash/QuickStart", "wait 12", "press Brake", "wait 130");
+        Assert.Contains("[Phone] showBannerAd()", first);
+        Assert.Contains("[Phone] SubmitScore(NormalMode, 259)", first);
+
+        string output = Play(session, "click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5", "click Rank/Login",
+            "wait 0.5", "show", "click Item1/Normal", "wait 1.5", "click Stage/Play", "wait 12", "show", "axis Vertical 1", "wait 50", "show");
+        string[] shows = output.Split("Banner/Money");
+        Assert.Contains("Friend/Row0/Name = \"You\"", shows[1]);
+        Assert.Contains("Friend/Row0/Score = \"259\"", shows[1]);
+        Assert.Contains("Normal/TopRight/FriendRank/Name = \"You\"", output);
+        Assert.Matches("FriendRank/Score = \"2[0-9][0-9]\"", output);
+        Assert.Contains("FriendResult/FriendItem/Score = \"259\"", output);
+        Assert.Contains("FriendResult/MeItem/Rank = \"1\"", output);
+        Assert.Contains("FriendResult/Lose [lose]", output);
+    }
+
+    [Fact]
+    public void GameOverShareRewardsTheFirstShareOfTheDayTwentyThenFiveTheNextDayAndClearsTheLabel()
+    {
+        HostSession session = LaterRun();
+        string[] gameOver = { "click Splash/QuickStart", "wait 12", "axis Vertical 1", "wait 60", "show", "click GameOver/Btn/Share", "wait 0.5", "show" };
+        string[] replay = { "click GameOver/Btn/Replay", "wait 70", "click GameOver/Btn/Share", "wait 0.5", "show" };
+        string output = Play(session, gameOver.Concat(replay).Concat(replay).Concat(replay).ToArray());
+        Assert.Contains("[Phone] Share(I scored 497 points in Fuel Mode! Can you beat me?, )", output);
+        string[] shows = output.Split("GameOver/Btn/Share/RewardValue = ");
+        Assert.Equal(new[] { "\"20\"", "\"\"", "\"\"" }, shows.Skip(1).Take(3).Select(s => s.Split('\n')[0]));
+        Assert.Contains("Btn/Share/Icon [gold]", shows[1]);
+        Assert.DoesNotContain("Btn/Share/Icon", shows[2]);
+        Assert.Contains("[Phone] showInterstitialAd()", output);
+        Assert.Contains("\"gold\":20,", File.ReadAllText(session.SaveFile));
+
+        int today = DateTime.Now.DayOfYear;
+        File.WriteAllText(session.SaveFile, Regex.Replace(File.ReadAllText(session.SaveFile), "LoginDate _\\|_ \\d+", "LoginDate _|_ " + (today == 1 ? 2 : today - 1)));
+        output = Play(session, gameOver);
+        Assert.Contains("GameOver/Btn/Share/RewardValue = \"5\"", output);
+        Assert.Contains("\"gold\":25,", File.ReadAllText(session.SaveFile));
+    }
+
+    [Fact]
+    public void APaidGoldPackIsCreditedSavedAndTracked()
+    {
+        SaveState.Fresh();
+        File.WriteAllText(SaveState.File, Later);
+        Engine.Reset();
+        Engine.RegisterScene("Home", HomeScene.Build);
+        Engine.RegisterScene("GamePlay", GamePlayScene.Build);
+        Engine.Start(0);
+        Engine.Run(0.5f);
+        TextWriter console = Console.Out;
+        StringWriter printed = new StringWriter();
+        Console.SetOut(printed);
+        try
+        {
+            foreach (string command in new[] { "click Splash/Start", "wait 1.5", "click Item1/Car1", "click Carport/Left/Unlock", "wait 0.5", "click Lack/Get", "wait 0.5" })
+            {
+                Commands.Run(command);
+            }
+            PhoneActivity.PayNext = true;
+            Commands.Run("click GoldItem1/Gold2");
+            Commands.Run("wait 2");
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.Equal(320, GlobalVariable.player.gold);
+        Assert.Contains("\"gold\":320,", File.ReadAllText(SaveState.File));
+        Assert.Contains("[Phone] UmengTrackEvent(Store_buy, success_product=Gold2,result=success)", printed.ToString());
+        Assert.Contains("[Phone] AppsFlyerTrackPurchase(4.99)", printed.ToString());
+    }
+}
