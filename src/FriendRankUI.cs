@@ -29,7 +29,7 @@ public class FriendRankUI : MonoBehaviour
         // Resets the count of friends passed this race.
         GlobalVariable.resultNum = 0;
 
-        if (GlobalVariable.oilMode.Count > 0)
+        if (GlobalVariable.oilMode.Count > 0 && GlobalVariable.myOilModeRank > 1)
         {
             ResetFriend();
         }
@@ -49,7 +49,7 @@ public class FriendRankUI : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (GlobalVariable.oilMode.Count <= 0)
+        if (GlobalVariable.oilMode.Count <= 0 || GlobalVariable.myOilModeRank <= 1)
         {
             return;
         }
@@ -85,7 +85,7 @@ public class FriendRankUI : MonoBehaviour
 
     private void GameStart(GameEvent gameEvent)
     {
-        if (GlobalVariable.oilMode.Count > 0)
+        if (GlobalVariable.oilMode.Count > 0 && GlobalVariable.myOilModeRank > 1)
         {
             GetComponent<TweenPosition>().enabled = true;
         }

@@ -45,6 +45,21 @@ public class PhoneTests
     }
 
     [Fact]
+    public void ASignedInPlayerWhoLeadsTheFriendsHasNoFriendToBeatAndAPlainGameOver()
+    {
+        HostSession session = LaterRun();
+        File.WriteAllText(Path.Combine(session.Folder, "Phone.json"), "{\"signedIn\":true,\"scores\":{\"NormalMode\":259}}");
+        string output = Play(session, "click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5", "click RankList/WorldBtn",
+            "wait 0.5", "click RankList/FriendBtn", "wait 0.5", "show", "click Item1/Normal", "wait 1.5", "click Stage/Play", "wait 12",
+            "axis Vertical 1", "wait 50", "show");
+        Assert.Contains("[Phone] LoginFacebook()", output);
+        Assert.Contains("MyRank/Rank = \"1\"", output);
+        Assert.DoesNotContain("FriendRank/Name = \"You\"", output);
+        Assert.DoesNotContain("FriendResult/", output);
+        Assert.Contains("GameOver/Info/Score = \"497\"", output);
+    }
+
+    [Fact]
     public void GameOverShareRewardsTheFirstShareOfTheDayTwentyThenFiveTheNextDayAndClearsTheLabel()
     {
         HostSession session = LaterRun();
