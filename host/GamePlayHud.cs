@@ -180,7 +180,7 @@ public static class GamePlayHud
             box.AddComponent<UIButton>();
             Kit.OnClick(box, g => recovery.Recovery());
             Kit.Label(box, "Num");
-            Kit.Obj("Get", box, false);
+            Kit.Sprite(box, "Get", "get").gameObject.SetActive(false);
         }
         SuperN2oItem(items);
     }
@@ -193,7 +193,7 @@ public static class GamePlayHud
         Kit.OnClick(item, g => n2o.OpenSuperN2o());
         Kit.Label(item, "Num");
         Kit.Sprite(item, "Black", "black").fillAmount = 0;
-        Kit.Obj("Get", item, false);
+        Kit.Sprite(item, "Get", "get").gameObject.SetActive(false);
         return item;
     }
 

@@ -184,7 +184,7 @@ public static class GamePlayScene
     {
         GameObject item = Kit.Obj(name);
         BoxCollider box = item.AddComponent<BoxCollider>();
-        box.size = new Vector3(1, 1, 1);
+        box.size = new Vector3(0.5f, 1, 0.5f);
         box.isTrigger = true;
         item.AddComponent<ItemCollider>().item = kind;
         item.AddComponent<Destroy>().lifetime = 40;
