@@ -30,7 +30,9 @@ public class RaceTests
     /// <summary>QuickStart into the race; the commands start once the countdown is over.</summary>
     static string Race(HostSession session, params string[] commands)
     {
-        return session.Run(new[] { "click Splash/QuickStart", "wait 12" }.Concat(commands).ToArray());
+        string output = session.Run(new[] { "click Splash/QuickStart", "wait 12" }.Concat(commands).ToArray());
+        Assert.DoesNotContain("[Exception]", output);
+        return output;
     }
 
     /// <summary>The commands, then a show every half second for that long (floating texts last a second).</summary>
@@ -138,7 +140,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void FuelDrainsAndPickupsRefillItAndCountGold()
+    public void FuelDrainsPickupsRefillItAndCountGoldAndRoadblocksAreAnnounced()
     {
         HostSession session = Later();
         string output = Race(session, Watch(40, "axis Vertical 1", "axis Horizontal 1", "wait 0.5", "axis Horizontal 0"));
@@ -148,6 +150,7 @@ public class RaceTests
         Assert.Contains(fuel.Zip(fuel.Skip(1), (a, b) => b - a), rise => rise > 20);
         Assert.Matches("HudText/HpText ~ \"Gold \\+ [12]\"", output);
         Assert.Matches("\"gold\":[12],", File.ReadAllText(session.SaveFile));
+        Assert.Contains(Hud + "MessageTips/Message = \"Roadblock ahead!\"", output);
     }
 
     [Fact]
@@ -190,5 +193,21 @@ public class RaceTests
         Assert.Contains("UI Root/StartGame = \"Ready\"", Race(session, "axis Vertical 1", "wait 45", "click GameOver/Btn/Replay", "wait 6", "show"));
         Assert.Contains("HomePage/Splash/QuickStart", Race(session, "axis Vertical 1", "wait 45", "click GameOver/Btn/Meun", "wait 6", "show"));
         Assert.Contains("HomePage/Carport/", Race(session, "axis Vertical 1", "wait 45", "click GameOver/Btn/Carport", "wait 6", "show"));
+    }
+
+    [Fact]
+    public void ARunThatEarnedNothingStillShowsTheButtonsAndACasualRunIsPaid()
+    {
+        HostSession police = Later(extra: "Int32 _|_ CurrentMode _|_ 3");
+        string wall = Race(police, Watch(6, "axis Horizontal 1", "wait 3", "axis Horizontal 0", "press Brake"));
+        Assert.Contains("Police/HudText/HpText ~ \"HP - 7", wall);
+        Assert.Contains("GameOver/Info/Total = \"0\"", wall);
+        Assert.Contains("GameOver/Btn/Replay", wall);
+
+        HostSession casual = Later(extra: "Int32 _|_ CurrentMode _|_ 4");
+        string output = casual.Run("click Splash/QuickStart", "wait 1", "click Density/Low", "wait 12", "axis Vertical 1", "wait 60", "show");
+        string reward = Values(output, "GameOver/Info/Total").Last();
+        Assert.True(Number(reward) > 0);
+        Assert.Contains("\"money\":" + reward + ",", File.ReadAllText(casual.SaveFile));
     }
 }
