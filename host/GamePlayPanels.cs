@@ -124,7 +124,6 @@ public static class GamePlayPanels
         item.item = store;
         item.price = price;
         item.num = 1;
-        Kit.Label(item.gameObject, "Price", price.ToString());
     }
 
     /// <summary>
@@ -188,7 +187,7 @@ public static class GamePlayPanels
             item.score = Kit.Label(row, "Score");
             item.addScore = Kit.Label(row, "AddScore");
             item.level = Kit.Sprite(row, "Level");
-            item.winOrLose = Kit.Sprite(row, "WinOrLose", i < 2 ? "win" : "lose");
+            item.winOrLose = Kit.Sprite(row, "WinOrLose");
         }
         over.btn = Kit.Obj("Btn", panel);
         Buttons(over.btn, loading, false);
