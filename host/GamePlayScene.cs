@@ -141,8 +141,9 @@ public static class GamePlayScene
         Kit.Add<ParticleSystem>(car, "RecoveryHp").gameObject.AddComponent<CarRecoveryHp>();
         Kit.Add<ParticleSystem>(car, "RecoveryOil").gameObject.AddComponent<CarRecoveryOil>();
         Kit.Add<BoxCollider>(car, "Body").size = new Vector3(1.2f, 1, 4);
+        // Across the road at the car's middle (the car turns 180 degrees on y as it drives): a car that
+        // reaches it untouched has been passed; one that hit the body first turned into a trigger.
         BoxCollider overtake = Kit.Add<BoxCollider>(car, "OverTake");
-        overtake.transform.localPosition = new Vector3(0, 0, -3);
         overtake.size = new Vector3(12, 2, 1);
         overtake.isTrigger = true;
         overtake.gameObject.AddComponent<OverTakeTigger>();
