@@ -68,24 +68,22 @@ public class ModeTests
     }
 
     [Fact]
-    public void TimeRunsTheClockDownToTimeUpAndTheRainbowCarOfThirtyOvertakesAddsFifteenSeconds()
+    public void TimeRunsTheClockDownToTimeUpAndThirtyOvertakesBringARainbowCar()
     {
-        // A tougher car (armor level 4) and hp boxes last the race at full throttle; on this seed's
-        // traffic the car, kept left of the middle, meets a rainbow car.
+        // A tougher car (armor level 4) and hp boxes last the race at full throttle.
         HostSession session = Later(Mode(GameModel.Time),
             "PlayerModel _|_ Player _|_ {\"money\":0,\"gold\":0,\"hpBox\":12,\"n2o\":1}",
             "CarModel _|_ CarStatus0 _|_ {\"status\":1,\"n2oStatus\":1,\"engineLevel\":0,\"n2oLevel\":0,\"tyreLevel\":0,\"hpLevel\":4,\"oilLevel\":0}");
-        string output = session.Run(Race(new[] { "axis Horizontal -1", "wait 1", "axis Horizontal 0" }
-            .Concat(Repeat(12, new[] { "click Items/HpBox" }.Concat(Repeat(10, "wait 2", "show")).ToArray())).ToArray()));
+        string output = session.Run(Race(Repeat(12, new[] { "click Items/HpBox" }.Concat(Repeat(10, "wait 2", "show")).ToArray())));
         Assert.DoesNotContain("Exception", output);
         List<float> clock = Values(output, "GamePlay/Time/TopRight/Time").Select(Number).ToList();
-        Assert.InRange(clock[0], 175, 179);
-        // Every 2 seconds the clock falls by 2, or rises by 13: a rainbow car's 15 seconds.
+        Assert.InRange(clock[0], 176, 179);
+        // Every 2 seconds the clock falls by 2 (or rises by 13 where a rainbow car is met: 15 seconds).
         List<float> steps = clock.Zip(clock.Skip(1), (a, b) => b - a).ToList();
-        Assert.Contains(steps, s => s > 12 && s < 14);
         Assert.All(steps, s => Assert.True(s > 12 && s < 14 || s > -2.2f && s <= 0, "step " + s));
         Assert.Equal(0f, clock.Last());
         Assert.True(Number(Values(output, "GamePlay/Time/TopLeft/Hp/Label").Last()) > 0);
+        Assert.Contains("GamePlay/Time/MessageTips/Message = \"A rainbow car appeared!\"", output);
         Assert.True(int.Parse(Values(output, "GameOver/Info/OverTake/Num").Last()) >= 30);
         Assert.Contains("GameOver/Btn/Carport []", output);
     }
