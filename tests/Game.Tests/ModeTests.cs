@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -52,6 +53,90 @@ public class ModeTests
     static string Saved(HostSession session, string key)
     {
         return File.ReadAllText(session.SaveFile).Split("\n_|_\n").First(e => e.Split(" _|_ ")[1] == key).Split(" _|_ ")[2];
+    }
+
+    /// <summary>
+    /// The host's GamePlay scene in this process, in the given mode, past its countdown: what the
+    /// host's commands cannot show (where cars are) is read from the objects.
+    /// </summary>
+    static GameObject InRace(GameModel mode)
+    {
+        SaveState.Fresh();
+        Engine.Reset();
+        GlobalVariable.currentModel = mode;
+        GlobalVariable.carIndex = 0;
+        GlobalVariable.currentCarModel = new CarModel(1, 1);
+        GlobalVariable.player = new PlayerModel(0, 0, 1, 1);
+        GlobalVariable.isNewbie = false;
+        GlobalVariable.isCrash = false;
+        GlobalVariable.playerAI1.carIndex = 1;
+        GlobalVariable.playerAI2.carIndex = 2;
+        GlobalVariable.playerAI3.carIndex = 3;
+        Engine.RegisterScene("GamePlay", GamePlayScene.Build);
+        Engine.Start(0);
+        Engine.Run(12);
+        return GameObject.FindGameObjectWithTag("Player");
+    }
+
+    static GameObject Clone(string name)
+    {
+        return Engine.AllObjects.First(o => o.name == name + "(Clone)" && o.activeInHierarchy);
+    }
+
+    [Fact]
+    public void MeetingTheRainbowCarInTimeModeAddsFifteenSecondsToTheClock()
+    {
+        GameObject player = InRace(GameModel.Time);
+        UILabel clock = Engine.AllObjects.First(o => o.GetComponent<TimeUI>() != null).GetComponent<UILabel>();
+        GameEventHelper.dispatcher.dispatchEvent(new GameEvent("create_rainbow_car"), this);
+        GameObject rainbow = Clone("RainbowCar");
+        rainbow.transform.position = player.transform.position + new Vector3(0, 0, 3);
+        float before = Number(clock.text);
+        Engine.Run(1);
+        Assert.InRange(Number(clock.text) - before, 13.8f, 14.2f);
+        Assert.False(rainbow.activeInHierarchy && Engine.AllObjects.Contains(rainbow));
+        Engine.Reset();
+    }
+
+    [Fact]
+    public void TheSuspectSeesTrafficAheadAndChangesLane()
+    {
+        InRace(GameModel.Police);
+        Engine.Run(4);
+        GameObject suspect = Clone("SuspectCar");
+        GameObject traffic = GameObject.FindGameObjectsWithTag("ObstacleCar").First();
+        ObstacleCarAI ai = traffic.GetComponent<ObstacleCarAI>();
+        float lane = suspect.transform.position.x;
+        ai.roadway = System.Array.IndexOf(new[] { -2.9f, -1f, 0.8f, 2.8f }, lane) + 1;
+        ai.isTurn = false;
+        traffic.transform.position = suspect.transform.position + new Vector3(0, 0, 5);
+        traffic.GetComponent<Rigidbody>().velocity = suspect.GetComponent<Rigidbody>().velocity;
+        Engine.Step();
+        Assert.False(SuspectFrontTigger.isFront);
+        Engine.Run(2);
+        Assert.True(System.Math.Abs(suspect.transform.position.x - lane) > 1.5f, lane + " -> " + suspect.transform.position.x);
+        Engine.Reset();
+    }
+
+    [Fact]
+    public void AnAICarsBoxesSeeABlockAheadAndBeside()
+    {
+        InRace(GameModel.Multiplayer);
+        PlayerAI ai = Clone("AICar1").GetComponent<PlayerAI>();
+        GameObject block = new GameObject("Block");
+        block.AddComponent<BoxCollider>();
+        block.AddComponent<BlockCollider>();
+        block.transform.position = ai.transform.position + new Vector3(0.5f, 0, 6);
+        Engine.Step();
+        Assert.False(ai.isFront);
+        block.transform.position = ai.transform.position + new Vector3(-1.9f, 0, 2);
+        Engine.Step();
+        Assert.False(ai.isLeft);
+        Assert.True(ai.isRight);
+        // Passed and gone, the way is free again.
+        Engine.Run(1);
+        Assert.True(ai.isFront && ai.isLeft);
+        Engine.Reset();
     }
 
     [Fact]
