@@ -84,6 +84,28 @@ public class ModeTests
     }
 
     [Fact]
+    public void DoubleLineTrafficInLanesOneAndTwoComesTowardThePlayerUnderAFlippedArrow()
+    {
+        GlobalVariable.isFront = false;
+        InRace(GameModel.DoubleLine);
+        Input.SetAxis("Vertical", 1);
+        GlobalVariable.carCountLevel = 20;
+        List<ObstacleCarAI> cars = new List<ObstacleCarAI>();
+        for (int i = 0; i < 20; i++)
+        {
+            Engine.Run(1);
+            cars.AddRange(GameObject.FindGameObjectsWithTag("ObstacleCar").Select(o => o.GetComponent<ObstacleCarAI>()).Where(ai => ai.isEnable && !ai.isTurn));
+        }
+        Assert.Contains(cars, ai => ai.roadway < 3);
+        Assert.Contains(cars, ai => ai.roadway > 2);
+        Assert.All(cars, ai => Assert.Equal(ai.roadway < 3, ai.GetComponent<Rigidbody>().velocity.z < 0));
+        Assert.All(Engine.AllObjects.Where(o => o.name == "RoadArrow" && o.activeInHierarchy),
+            arrow => Assert.Equal(180f, arrow.transform.localEulerAngles.z, 1f));
+        GlobalVariable.isFront = true;
+        Engine.Reset();
+    }
+
+    [Fact]
     public void MeetingTheRainbowCarInTimeModeAddsFifteenSecondsToTheClock()
     {
         GameObject player = InRace(GameModel.Time);
