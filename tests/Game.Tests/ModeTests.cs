@@ -116,7 +116,7 @@ public class ModeTests
         float before = Number(clock.text);
         Engine.Run(1);
         Assert.InRange(Number(clock.text) - before, 13.8f, 14.2f);
-        Assert.False(rainbow.activeInHierarchy && Engine.AllObjects.Contains(rainbow));
+        Assert.DoesNotContain(rainbow, Engine.AllObjects);
         Engine.Reset();
     }
 
