@@ -19,7 +19,7 @@ public static class GamePlayHud
         GameObject ui = Kit.Obj("UI Root");
         GameObject uiCamera = Kit.Obj("UICamera", ui);
         uiCamera.AddComponent<Camera>();
-        GameObject loading = GamePlayPanels.Loading(ui);
+        GameObject loading = Kit.Loading(ui, 0);
         GamePlayPanels.Dialogs(ui, loading);
 
         StartGameUI start = Kit.Label(ui, "StartGame").gameObject.AddComponent<StartGameUI>();

@@ -6,18 +6,6 @@ using UnityEngine;
 /// </summary>
 public static class GamePlayPanels
 {
-    public static GameObject Loading(GameObject ui)
-    {
-        GameObject loading = Kit.Obj("Loading", ui, false);
-        LoadingUI load = loading.AddComponent<LoadingUI>();
-        load.scene = 0;
-        load.cnBar = Kit.Add<UIProgressBar>(loading, "CnBar");
-        load.enBar = Kit.Add<UIProgressBar>(loading, "EnBar");
-        load.progressText = Kit.Label(loading, "Progress");
-        load.tipsDesc = Kit.Label(loading, "Tips");
-        return loading;
-    }
-
     /// <summary>The lack-of-gold, skip-tutorial and network-error dialogs.</summary>
     public static void Dialogs(GameObject ui, GameObject loading)
     {

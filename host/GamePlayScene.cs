@@ -33,42 +33,23 @@ public static class GamePlayScene
 
     static void Sound()
     {
-        GameObject music = Kit.Obj("MusicManger");
-        music.AddComponent<AudioSource>().playOnAwake = false;
-        music.AddComponent<MusicManger>().bgm = new[] { Clip("bgm1", 60), Clip("bgm2", 60) };
-
-        GameObject effect = Kit.Obj("EffectSoundManger");
-        EffectSoundManger effects = effect.AddComponent<EffectSoundManger>();
-        effects.effectSource = new AudioSource[3];
-        for (int i = 0; i < effects.effectSource.Length; i++)
-        {
-            effects.effectSource[i] = effect.AddComponent<AudioSource>();
-            effects.effectSource[i].playOnAwake = false;
-        }
-        effects.btnOK = Clip("ok", 0.3f);
-        effects.btnNoMoney = Clip("noMoney", 0.3f);
-        effects.btnCancel = Clip("cancel", 0.3f);
-        effects.nosChange = Clip("nosChange", 1);
-        effects.nosArrow = Clip("nosArrow", 1);
-        effects.itemBox = Clip("itemBox", 0.5f);
-        effects.itemTime = Clip("itemTime", 0.5f);
-        effects.collision = Clip("collision", 0.5f);
-        effects.warning = Clip("warning", 1);
-        effects.score = Clip("score", 0.3f);
-        effects.boom = Clip("boom", 1);
-        effects.engineStart = Clip("engineStart", 1);
+        EffectSoundManger effects = Kit.Sound();
+        effects.nosChange = Kit.Clip("nosChange", 1);
+        effects.nosArrow = Kit.Clip("nosArrow", 1);
+        effects.itemBox = Kit.Clip("itemBox", 0.5f);
+        effects.itemTime = Kit.Clip("itemTime", 0.5f);
+        effects.collision = Kit.Clip("collision", 0.5f);
+        effects.warning = Kit.Clip("warning", 1);
+        effects.score = Kit.Clip("score", 0.3f);
+        effects.boom = Kit.Clip("boom", 1);
+        effects.engineStart = Kit.Clip("engineStart", 1);
 
         GameObject engine = Kit.Obj("EngineSound");
         AudioSource engineSource = engine.AddComponent<AudioSource>();
         engineSource.playOnAwake = false;
         engineSource.loop = true;
-        engineSource.clip = Clip("engine", 2);
+        engineSource.clip = Kit.Clip("engine", 2);
         engine.AddComponent<EngineSound>().engineSource = engineSource;
-    }
-
-    static AudioClip Clip(string name, float length)
-    {
-        return new AudioClip { name = name, length = length };
     }
 
     static void World()

@@ -11,7 +11,7 @@ public static partial class HomeScene
         // DataInit first: its Awake loads the save before any other script reads it.
         Kit.Obj("DataInit").AddComponent<DataInit>();
         Config();
-        Sound();
+        Kit.Sound();
         GameObject ui = Kit.Obj("UI Root");
         GameObject loading = HomePage(ui);
         Dialogs(ui, loading);
@@ -30,21 +30,6 @@ public static partial class HomeScene
         Kit.Obj("EventListener").AddComponent<EventListener>();
     }
 
-    static void Sound()
-    {
-        GameObject music = Kit.Obj("MusicManger");
-        music.AddComponent<AudioSource>().playOnAwake = false;
-        music.AddComponent<MusicManger>().bgm = new[] { new AudioClip { name = "bgm1", length = 60 }, new AudioClip { name = "bgm2", length = 60 } };
-
-        GameObject effect = Kit.Obj("EffectSoundManger");
-        EffectSoundManger effects = effect.AddComponent<EffectSoundManger>();
-        effects.effectSource = new AudioSource[3];
-        for (int i = 0; i < effects.effectSource.Length; i++)
-        {
-            effects.effectSource[i] = effect.AddComponent<AudioSource>();
-            effects.effectSource[i].playOnAwake = false;
-        }
-    }
 
     /// <summary>The home page and its panels; returns the loading screen.</summary>
     static GameObject HomePage(GameObject ui)
@@ -60,7 +45,7 @@ public static partial class HomeScene
         page.scene = Stage(home, page);
         page.multiPlayer = Multiplayer(home, page);
         page.freeGold = Kit.Obj("FreeGold", home, false);
-        page.loading = Loading(home);
+        page.loading = Kit.Loading(home, 1);
         return page.loading;
     }
 
@@ -101,17 +86,6 @@ public static partial class HomeScene
         return setting;
     }
 
-    static GameObject Loading(GameObject home)
-    {
-        GameObject loading = Kit.Obj("Loading", home, false);
-        LoadingUI ui = loading.AddComponent<LoadingUI>();
-        ui.scene = 1;
-        ui.cnBar = Kit.Add<UIProgressBar>(loading, "CnBar");
-        ui.enBar = Kit.Add<UIProgressBar>(loading, "EnBar");
-        ui.progressText = Kit.Label(loading, "Progress");
-        ui.tipsDesc = Kit.Label(loading, "Tips");
-        return loading;
-    }
 
     /// <summary>The floating tips (car_info_tips): no network, not enough gold, and so on.</summary>
     static void Hud(GameObject ui)

@@ -83,4 +83,43 @@ public static class Kit
         }
         info.SetValue(target, value);
     }
+    /// <summary>A sound with only its name and length (art and audio are blank placeholders).</summary>
+    public static AudioClip Clip(string name, float length)
+    {
+        return new AudioClip { name = name, length = length };
+    }
+
+    /// <summary>The music and effect managers both scenes have, with the buttons' sounds.</summary>
+    public static EffectSoundManger Sound()
+    {
+        GameObject music = Obj("MusicManger");
+        music.AddComponent<AudioSource>().playOnAwake = false;
+        music.AddComponent<MusicManger>().bgm = new[] { Clip("bgm1", 60), Clip("bgm2", 60) };
+
+        GameObject effect = Obj("EffectSoundManger");
+        EffectSoundManger effects = effect.AddComponent<EffectSoundManger>();
+        effects.effectSource = new AudioSource[3];
+        for (int i = 0; i < effects.effectSource.Length; i++)
+        {
+            effects.effectSource[i] = effect.AddComponent<AudioSource>();
+            effects.effectSource[i].playOnAwake = false;
+        }
+        effects.btnOK = Clip("ok", 0.3f);
+        effects.btnNoMoney = Clip("noMoney", 0.3f);
+        effects.btnCancel = Clip("cancel", 0.3f);
+        return effects;
+    }
+
+    /// <summary>The loading screen (hidden until shown) that loads the given scene.</summary>
+    public static GameObject Loading(GameObject parent, int scene)
+    {
+        GameObject loading = Obj("Loading", parent, false);
+        LoadingUI ui = loading.AddComponent<LoadingUI>();
+        ui.scene = scene;
+        ui.cnBar = Add<UIProgressBar>(loading, "CnBar");
+        ui.enBar = Add<UIProgressBar>(loading, "EnBar");
+        ui.progressText = Label(loading, "Progress");
+        ui.tipsDesc = Label(loading, "Tips");
+        return loading;
+    }
 }
