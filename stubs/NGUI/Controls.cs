@@ -43,12 +43,7 @@ public class UIInput : MonoBehaviour
 /// <summary>Cycles the sibling UISprite through the atlas sprites named namePrefix*.</summary>
 public class UISpriteAnimation : MonoBehaviour
 {
-    public string namePrefix = "";
-    public int framesPerSecond = 30;
     UIAtlas mAtlas;
-
-    /// <summary>The atlas the frames were last taken from.</summary>
-    public UIAtlas atlas { get { return mAtlas; } }
 
     /// <summary>Takes the frames again from the sibling UISprite's (maybe new) atlas.</summary>
     public void RebuildSpriteList()

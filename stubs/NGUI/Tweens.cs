@@ -17,13 +17,6 @@ public abstract class UITweener : MonoBehaviour
     bool mStarted;
     float mDelayLeft;
 
-    /// <summary>How far the tween is, 0 (from) .. 1 (to).</summary>
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = value < 0f ? 0f : (value > 1f ? 1f : value); Sample(mFactor); }
-    }
-
     /// <summary>Sets the value for the given factor.</summary>
     protected abstract void Sample(float factor);
 

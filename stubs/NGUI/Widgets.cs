@@ -8,7 +8,6 @@ public class UIWidget : MonoBehaviour
     public Color color = Color.white;
     public int depth;
     public int width = 100;
-    public int height = 100;
 
     /// <summary>The color's alpha.</summary>
     public float alpha

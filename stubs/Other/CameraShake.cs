@@ -9,9 +9,6 @@ namespace ThinksquirrelSoftware.Utilities
     {
         static float shakeUntil = -1f;
 
-        /// <summary>True while the last shake runs: numberOfShakes / speed seconds of game time.</summary>
-        public static bool isShaking { get { return Time.time < shakeUntil; } }
-
         public static void Shake(int numberOfShakes, Vector3 shakeAmount, Vector3 rotationAmount, float distance,
             float speed, float decay, float guiShakeModifier, bool multiplyByTimeScale)
         {

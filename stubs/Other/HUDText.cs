@@ -19,8 +19,6 @@ public class HUDText : MonoBehaviour
     /// <summary>The texts on show, oldest first.</summary>
     public readonly List<Entry> entries = new List<Entry>();
 
-    public bool isVisible { get { return entries.Count > 0; } }
-
     public void Add(object obj, Color c, float stayDuration)
     {
         entries.Add(new Entry { text = obj == null ? "" : obj.ToString(), color = c, until = Time.time + stayDuration + fadeDuration });

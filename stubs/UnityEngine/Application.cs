@@ -26,10 +26,8 @@ namespace UnityEngine
             set { dataFolder = value; }
         }
 
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
 
         public static SystemLanguage systemLanguage { get; set; } =
             Enum.TryParse(Environment.GetEnvironmentVariable("GAME_LANGUAGE"), true, out SystemLanguage lang) ? lang : SystemLanguage.English;
@@ -38,9 +36,6 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static int loadedLevel { get; internal set; }
         public static string loadedLevelName { get; internal set; } = "";
-
-        /// <summary>The scene switches at the start of the next frame.</summary>
-        public static void LoadLevel(int index) { Engine.RequestScene(index); }
 
         public static void LoadLevel(string name)
         {
@@ -59,8 +54,6 @@ namespace UnityEngine
             }
             return Engine.RequestSceneAsync(index);
         }
-
-        public static AsyncOperation LoadLevelAsync(string name) { return LoadLevelAsync(Engine.SceneIndex(name)); }
 
         public static void OpenURL(string url) { Console.Out.WriteLine("[OpenURL] " + url); }
 
@@ -97,7 +90,6 @@ namespace UnityEngine
 
     public sealed class SleepTimeout
     {
-        public const int NeverSleep = -1;
         public const int SystemSetting = -2;
     }
 
@@ -109,7 +101,6 @@ namespace UnityEngine
         static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 
         public static void Log(object message) { Console.Out.WriteLine("[Log] " + Text(message)); }
-        public static void LogWarning(object message) { Console.Out.WriteLine("[Warning] " + Text(message)); }
         public static void LogError(object message) { Console.Out.WriteLine("[Error] " + Text(message)); }
 
         /// <summary>The exception's type and message, and the top of its stack.</summary>
@@ -118,8 +109,5 @@ namespace UnityEngine
             string top = exception.StackTrace?.Split('\n')[0].Trim() ?? "";
             Console.Out.WriteLine("[Exception] " + exception.GetType().Name + ": " + exception.Message + (top.Length > 0 ? "\n  " + top : ""));
         }
-
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 }

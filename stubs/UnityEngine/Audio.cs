@@ -15,9 +15,7 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public float pitch { get; set; } = 1f;
-        public float volume { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
 
         public bool isPlaying { get { return playing && isActiveAndEnabled && (loop || Time.now < endTime); } }
@@ -31,10 +29,6 @@ namespace UnityEngine
 
         public void Pause() { playing = false; }
         public void Stop() { playing = false; }
-
-        /// <summary>Plays over the current clip; does not change isPlaying.</summary>
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
 
         internal override void ActiveChanged(bool active)
         {

@@ -406,11 +406,6 @@ namespace UnityEngine
                 if (e.owner == (object)mb && (method == null || e.method == method)) e.cancelled = true;
         }
 
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return invokes.Any(e => !e.cancelled && e.owner == (object)mb && (method == null || e.method == method));
-        }
-
         static void RunInvokes()
         {
             foreach (InvokeEntry e in invokes.ToArray())

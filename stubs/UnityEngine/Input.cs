@@ -23,15 +23,6 @@ namespace UnityEngine
         public static void SetKeyDown(KeyCode key) { pendingKeys.Add(key); }
 
         public static bool GetKeyDown(KeyCode key) { return downKeys.Contains(key); }
-        public static bool GetKey(KeyCode key) { return downKeys.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return upKeys.Contains(key); }
-
-        /// <summary>Host hook: a click of the mouse button, like SetKeyDown.</summary>
-        public static void SetMouseButtonDown(int button) { pendingButtons.Add(button); }
-
-        public static bool GetMouseButtonDown(int button) { return downButtons.Contains(button); }
-        public static bool GetMouseButton(int button) { return downButtons.Contains(button); }
-        public static bool GetMouseButtonUp(int button) { return upButtons.Contains(button); }
 
         internal static void NewFrame()
         {
@@ -64,7 +55,6 @@ namespace UnityEngine
 
         public EventType type { get; set; }
         public Vector2 mousePosition { get; set; }
-        public Vector2 delta { get; set; }
 
         public Event() { }
     }

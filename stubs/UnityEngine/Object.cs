@@ -48,16 +48,12 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
 
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
-
         /// <summary>Keeps the object's root GameObject through scene loads.</summary>
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
-
-        public static Object Instantiate(Object original) { return Clone(original, false, default(Vector3), default(Quaternion)); }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {

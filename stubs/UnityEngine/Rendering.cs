@@ -45,18 +45,6 @@ namespace UnityEngine
 
         public bool enabled { get; set; } = true;
 
-        public Material sharedMaterial
-        {
-            get { return shared.Length > 0 ? shared[0] : null; }
-            set { shared = new[] { value }; instanced = false; }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])shared.Clone(); }
-            set { shared = (Material[])value.Clone(); instanced = false; }
-        }
-
         /// <summary>This renderer's own copies of its materials (made on first use, as Unity does).</summary>
         public Material[] materials
         {
@@ -89,30 +77,15 @@ namespace UnityEngine
         double endTime;
 
         public float duration { get; set; } = 5f;
-        public bool loop { get; set; } = true;
-
-        /// <summary>True from Play until Stop (or, when not looping, for its duration in scaled time).</summary>
-        public bool isPlaying { get { return playing && gameObject.activeInHierarchy && (loop || Time.now < endTime); } }
 
         public void Play() { playing = true; endTime = Time.now + duration; }
-        public void Stop() { playing = false; }
-        public void Clear() { }
     }
 
     public class Animator : Behaviour
     {
         Dictionary<string, object> parameters = new Dictionary<string, object>();
 
-        public float speed { get; set; } = 1f;
-
         public void SetBool(string name, bool value) { parameters[name] = value; }
-        public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
-        public void SetTrigger(string name) { parameters[name] = true; }
-        public void ResetTrigger(string name) { parameters.Remove(name); }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
-        public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
 
         internal override void OnCloned()
         {
@@ -125,8 +98,6 @@ namespace UnityEngine
     {
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
         public float orthographicSize { get; set; } = 5f;
-        public float fieldOfView { get; set; } = 60f;
-        public float depth { get; set; }
 
         /// <summary>The first active, enabled camera on an object tagged "MainCamera".</summary>
         public static Camera main
@@ -151,12 +122,6 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             return new Vector3((position.x - Screen.width / 2f) / 10f, (position.y - Screen.height / 2f) / 10f, position.z);
-        }
-
-        public Vector3 WorldToViewportPoint(Vector3 position)
-        {
-            Vector3 s = WorldToScreenPoint(position);
-            return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
         }
     }
 }

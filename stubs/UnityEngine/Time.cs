@@ -13,9 +13,6 @@ namespace UnityEngine
         public static float deltaTime { get { return inFixed ? fixedDeltaTime : dt; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float unscaledDeltaTime { get { return udt; } }
-        public static float unscaledTime { get { return (float)unscaledNow; } }
-        /// <summary>Simulated: the unscaled seconds the engine has run.</summary>
-        public static float realtimeSinceStartup { get { return (float)unscaledNow; } }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
 

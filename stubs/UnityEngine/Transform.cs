@@ -38,13 +38,10 @@ namespace UnityEngine
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Transform parent { get { return p; } set { SetParent(value, true); } }
 
         public Transform root { get { Transform t = this; while (t.p != null) t = t.p; return t; } }
-
-        public void SetParent(Transform parent) { SetParent(parent, true); }
 
         /// <summary>Moves this under parent (null: to the root); with worldPositionStays it keeps its world position, rotation and scale.</summary>
         public void SetParent(Transform parent, bool worldPositionStays)
@@ -76,10 +73,6 @@ namespace UnityEngine
             if (p != null) p.children.Remove(this);
             p = null;
         }
-
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index) { return children[index]; }
 
         /// <summary>A direct child by name, or a path "a/b/c" down the children (inactive ones too).</summary>
         public Transform Find(string name)
@@ -122,10 +115,6 @@ namespace UnityEngine
 
         /// <summary>Moves along its own axes.</summary>
         public void Translate(Vector3 translation) { position += rotation * translation; }
-
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-
-        public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 
         public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 
