@@ -40,7 +40,7 @@ public class UIInput : MonoBehaviour
     public string value = "";
 }
 
-/// <summary>Cycles the sibling UISprite through the atlas sprites named namePrefix*.</summary>
+/// <summary>A sprite animation: keeps the atlas its frames come from (frames are not drawn here).</summary>
 public class UISpriteAnimation : MonoBehaviour
 {
     UIAtlas mAtlas;

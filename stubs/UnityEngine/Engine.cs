@@ -432,10 +432,10 @@ namespace UnityEngine
             return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour mb, IEnumerator routine = null, Coroutine which = null)
+        internal static void StopCoroutines(MonoBehaviour mb)
         {
             foreach (Coroutine co in coroutines)
-                if (co.owner == (object)mb && (routine == null || co.routine == routine) && (which == null || co == which))
+                if (co.owner == (object)mb)
                     co.done = true;
         }
 

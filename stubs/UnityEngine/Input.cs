@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's Input, KeyCode, Event and EventType (Unity is not available here).
-// Host hooks (not Unity API): Input.SetAxis, Input.SetKeyDown, Input.SetMouseButtonDown, the
+// Host hooks (not Unity API): Input.SetAxis, Input.SetKeyDown, the
 // Input.acceleration setter, the Event.current setter and Engine.QueueEvent.
 using System;
 using System.Collections.Generic;
@@ -9,8 +9,7 @@ namespace UnityEngine
     public static class Input
     {
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        static HashSet<KeyCode> pendingKeys = new HashSet<KeyCode>(), downKeys = new HashSet<KeyCode>(), upKeys = new HashSet<KeyCode>();
-        static HashSet<int> pendingButtons = new HashSet<int>(), downButtons = new HashSet<int>(), upButtons = new HashSet<int>();
+        static HashSet<KeyCode> pendingKeys = new HashSet<KeyCode>(), downKeys = new HashSet<KeyCode>();
 
         public static Vector3 acceleration { get; set; }
 
@@ -19,22 +18,20 @@ namespace UnityEngine
         /// <summary>Host hook: the axis keeps this value until set again.</summary>
         public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
 
-        /// <summary>Host hook: a tap of the key; GetKeyDown/GetKey are true during the next frame, GetKeyUp the one after.</summary>
+        /// <summary>Host hook: a tap of the key; GetKeyDown is true during the next frame.</summary>
         public static void SetKeyDown(KeyCode key) { pendingKeys.Add(key); }
 
         public static bool GetKeyDown(KeyCode key) { return downKeys.Contains(key); }
 
         internal static void NewFrame()
         {
-            upKeys = downKeys; downKeys = pendingKeys; pendingKeys = new HashSet<KeyCode>();
-            upButtons = downButtons; downButtons = pendingButtons; pendingButtons = new HashSet<int>();
+            downKeys = pendingKeys; pendingKeys = new HashSet<KeyCode>();
         }
 
         internal static void Reset()
         {
             axes.Clear();
-            pendingKeys.Clear(); downKeys.Clear(); upKeys.Clear();
-            pendingButtons.Clear(); downButtons.Clear(); upButtons.Clear();
+            pendingKeys.Clear(); downKeys.Clear();
             acceleration = Vector3.zero;
         }
     }

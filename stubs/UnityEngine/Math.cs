@@ -257,11 +257,10 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Seeded from the environment variable GAME_RANDOM_SEED when set; seed / InitState reseed.</summary>
+    /// <summary>Seeded from the environment variable GAME_RANDOM_SEED when set.</summary>
     public static class Random
     {
-        static int currentSeed = InitialSeed();
-        static System.Random rng = new System.Random(currentSeed);
+        static System.Random rng = new System.Random(InitialSeed());
 
         static int InitialSeed()
         {

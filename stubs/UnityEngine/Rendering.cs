@@ -71,14 +71,10 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
 
+    /// <summary>A renderer effect: nothing is drawn here.</summary>
     public class ParticleSystem : Component
     {
-        bool playing;
-        double endTime;
-
-        public float duration { get; set; } = 5f;
-
-        public void Play() { playing = true; endTime = Time.now + duration; }
+        public void Play() { }
     }
 
     public class Animator : Behaviour
