@@ -1,46 +1,25 @@
 using System.IO;
 using System.Linq;
 using Xunit;
+using static HostSession;
 
 /// <summary>The home jobs, played through the host as a player would.</summary>
 public class HomeTests
 {
-    /// <summary>A later run: a save with the first run and the newbie race behind it, and these entries.</summary>
-    static HostSession Later(params string[] entries)
-    {
-        HostSession session = new HostSession();
-        string[] start = { "Boolean _|_ IsFirst _|_ False", "Boolean _|_ NewbieStatus _|_ False" };
-        File.WriteAllText(session.SaveFile, string.Join("\n_|_\n", start.Concat(entries)) + "\n_|_\n");
-        return session;
-    }
-
     static string Player(int money, int gold)
     {
         return "PlayerModel _|_ Player _|_ {\"money\":" + money + ",\"gold\":" + gold + ",\"hpBox\":1,\"n2o\":1}";
-    }
-
-    /// <summary>Runs the commands on the session; no job may throw.</summary>
-    static string Play(HostSession session, params string[] commands)
-    {
-        string output = session.Run(commands);
-        Assert.DoesNotContain("[Exception]", output);
-        return output;
-    }
-
-    static string Saved(HostSession session, string key)
-    {
-        return File.ReadAllText(session.SaveFile).Split("\n_|_\n").First(e => e.Split(" _|_ ")[1] == key).Split(" _|_ ")[2];
     }
 
     [Fact]
     public void StartOnAFirstRunAndQuickStartLaterLoadTheRace()
     {
         HostSession session = new HostSession();
-        string first = Play(session, "click Splash/Start", "wait 1", "show", "wait 6", "click Splash/Start");
+        string first = session.Play("click Splash/Start", "wait 1", "show", "wait 6", "click Splash/Start");
         Assert.Contains("Loading/Progress = \"", first);
         Assert.Contains("no active object at Splash/Start", first);
-        Assert.Equal("False", Saved(session, "IsFirst"));
-        string later = Play(session, "click Splash/QuickStart", "wait 1", "show", "wait 6", "click Splash/Start");
+        Assert.Equal("False", session.Saved("IsFirst"));
+        string later = session.Play("click Splash/QuickStart", "wait 1", "show", "wait 6", "click Splash/Start");
         Assert.Contains("Loading/Progress = \"", later);
         Assert.Contains("no active object at Splash/Start", later);
     }
@@ -49,21 +28,21 @@ public class HomeTests
     public void MenuButtonsOpenTheGarageTheSettingsTheMoreGamesLinkAndTheShareDialog()
     {
         HostSession session = Later();
-        string output = Play(session, "click Splash/Start", "wait 1.5", "show", "key Escape", "wait 1.5",
+        string output = session.Play("click Splash/Start", "wait 1.5", "show", "key Escape", "wait 1.5",
             "click Splash/Setting", "show", "click SettingPanel/Close", "click Splash/MoreGame",
             "click Splash/Share", "wait 0.5", "type Share/Content Beat me", "click Share/ShareFb", "wait 0.5", "show");
         Assert.Contains("Carport/Left/Play []", output);
         Assert.Contains("SettingPanel/Music [pause_xk_2]", output);
         Assert.Contains("[OpenURL] http://www.gamestudio.example/moregames/", output);
         Assert.Contains("[Phone] Share(Beat me, )", output);
-        Assert.Contains("\"gold\":20", Saved(session, "Player"));
+        Assert.Contains("\"gold\":20", session.Saved("Player"));
         Assert.DoesNotContain("Dialogs/Share [", output.Substring(output.LastIndexOf("[Phone] Share")));
     }
 
     [Fact]
     public void EscapeOpensTheExitDialogWhichClosesTriesAndExits()
     {
-        string output = Play(Later(), "key Escape", "wait 0.5", "show", "click Exit/Try", "click Exit/Close", "wait 0.5",
+        string output = Later().Play("key Escape", "wait 0.5", "show", "click Exit/Try", "click Exit/Close", "wait 0.5",
             "click Exit/Close", "key Escape", "wait 0.5", "click Exit/Exit", "wait 1");
         Assert.Contains("Dialogs/Exit [dialog_bg]", output);
         Assert.Contains("[OpenURL] market://", output);
@@ -74,7 +53,7 @@ public class HomeTests
     [Fact]
     public void GarageSelectsACarByTileArrowAndSwipe()
     {
-        string output = Play(Later(), "click Splash/Start", "wait 1.5", "click Item1/Car2", "show", "swipe -100", "show",
+        string output = Later().Play("click Splash/Start", "wait 1.5", "click Item1/Car2", "show", "swipe -100", "show",
             "wait 0.5", "click PreviewCar/Right", "wait 0.5", "show", "swipe 100", "wait 0.5", "show");
         string[] shows = output.Split("Banner/Money");
         Assert.Contains("Unlock/MoneyBg/Label = \"x5000\"", shows[1]);
@@ -88,7 +67,7 @@ public class HomeTests
     public void UnlockingACarSpendsCashOrGoldOrShowsTheLackDialogAndThePoliceCarOpensPoliceMode()
     {
         HostSession session = Later(Player(3000, 250));
-        string output = Play(session, "click Splash/Start", "wait 1.5", "click Item1/Car1", "click Carport/Left/Unlock",
+        string output = session.Play("click Splash/Start", "wait 1.5", "click Item1/Car1", "click Carport/Left/Unlock",
             "wait 0.5", "show", "click Item1/Car2", "click Carport/Left/Unlock", "wait 0.5", "show",
             "click Lack/Close", "wait 0.5", "click PreviewCar/Right", "click Item2/Car7", "click Carport/Left/Unlock", "wait 0.5", "show");
         string[] shows = output.Split("Banner/Money");
@@ -96,10 +75,10 @@ public class HomeTests
         Assert.Contains("Carport/Left/Play []", shows[1]);
         Assert.Contains("Lack/Title = \"Not enough cash\"", shows[2]);
         Assert.Contains("Banner/Gold = \"0\"", output);
-        Assert.Contains("{\"money\":1000,\"gold\":0", Saved(session, "Player"));
-        Assert.StartsWith("{\"status\":1", Saved(session, "CarStatus1"));
-        Assert.StartsWith("{\"status\":1", Saved(session, "CarStatus7"));
-        Assert.Equal("{\"status\":1,\"highScore\":0}", Saved(session, "Police"));
+        Assert.Contains("{\"money\":1000,\"gold\":0", session.Saved("Player"));
+        Assert.StartsWith("{\"status\":1", session.Saved("CarStatus1"));
+        Assert.StartsWith("{\"status\":1", session.Saved("CarStatus7"));
+        Assert.Equal("{\"status\":1,\"highScore\":0}", session.Saved("Police"));
     }
 
     [Fact]
@@ -107,7 +86,7 @@ public class HomeTests
     {
         HostSession session = Later(Player(1000, 3),
             "CarModel _|_ CarStatus0 _|_ {\"status\":1,\"n2oStatus\":0,\"engineLevel\":0,\"n2oLevel\":0,\"tyreLevel\":0,\"hpLevel\":0,\"oilLevel\":0}");
-        string output = Play(session, "click Splash/Start", "wait 1.5", "click N2o/Detail/Install", "click N2o/Detail/UpGrade",
+        string output = session.Play("click Splash/Start", "wait 1.5", "click N2o/Detail/Install", "click N2o/Detail/UpGrade",
             "click Engin/Title", "wait 1", "click Engin/Detail/UpGrade", "click Hp/Title", "wait 1", "click Hp/Detail/UpGrade",
             "click Tyres/Title", "wait 1", "click Tyres/Detail/UpGrade", "click Tank/Title", "wait 1", "click Tank/Detail/UpGrade",
             "wait 0.5", "show");
@@ -115,15 +94,15 @@ public class HomeTests
         Assert.Contains("Banner/Gold = \"0\"", output);
         Assert.Contains("Engin/Levels/Level0/Value [level_on]", output);
         Assert.Contains("Lack/Title = \"Not enough cash\"", output);
-        Assert.Equal("{\"status\":1,\"n2oStatus\":1,\"engineLevel\":1,\"n2oLevel\":1,\"tyreLevel\":1,\"hpLevel\":1,\"oilLevel\":0}", Saved(session, "CarStatus0"));
-        Assert.Contains("{\"money\":0,\"gold\":0", Saved(session, "Player"));
+        Assert.Equal("{\"status\":1,\"n2oStatus\":1,\"engineLevel\":1,\"n2oLevel\":1,\"tyreLevel\":1,\"hpLevel\":1,\"oilLevel\":0}", session.Saved("CarStatus0"));
+        Assert.Contains("{\"money\":0,\"gold\":0", session.Saved("Player"));
     }
 
     [Fact]
     public void TheStoreTradesGoldForCashPagesAnswersGoldPacksUnpaidAndCloses()
     {
         HostSession session = Later(Player(0, 50));
-        string output = Play(session, "click Splash/Start", "wait 1.5", "click Item1/Car1", "click Carport/Left/Unlock", "wait 0.5",
+        string output = session.Play("click Splash/Start", "wait 1.5", "click Item1/Car1", "click Carport/Left/Unlock", "wait 0.5",
             "click Lack/Get", "wait 0.5", "show", "click Cash/MoneyItem1/Cash2", "wait 1.5", "click Cash/Down", "click Gold/Down",
             "click Gold/Up", "wait 0.5", "click GoldItem1/Gold1", "wait 0.5", "show", "click StorePanel/Close", "wait 0.5", "click Store/StoreBg");
         string[] shows = output.Split("Banner/Money");
@@ -135,22 +114,22 @@ public class HomeTests
         Assert.Contains("[Phone] doPay(60 Gold, gold_pack_1, 0.99)", output);
         Assert.Contains("Purchase Failed: unpaid|gold_pack_1", output);
         Assert.Contains("no active object at Store/StoreBg", output);
-        Assert.Contains("{\"money\":3300,\"gold\":20", Saved(session, "Player"));
+        Assert.Contains("{\"money\":3300,\"gold\":20", session.Saved("Player"));
     }
 
     [Fact]
     public void LockedPoliceModeLeadsToThePoliceCarAndCasualToTheDensityDialog()
     {
         HostSession session = Later();
-        string output = Play(session, "click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5",
+        string output = session.Play("click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5",
             "click ModeSelect/Right", "wait 0.5", "click Item2/Police", "wait 0.5", "click Police/Get", "wait 1.5", "show",
             "click Item1/Car0", "click Carport/Left/Play", "wait 1.5", "click Item2/Casual", "wait 0.5", "show", "click Density/High", "wait 1.5", "show");
         string[] shows = output.Split("Banner/Money");
         Assert.Contains("Unlock/MoneyBg/Label = \"x250\"", shows[1]);
         Assert.Contains("Dialogs/Density [dialog_bg]", shows[2]);
         Assert.Contains("Scene/Stage/Play []", shows[3]);
-        Assert.Equal("4", Saved(session, "CurrentMode"));
-        string quick = Play(session, "click Splash/QuickStart", "wait 0.5", "click Density/Low", "wait 1", "show");
+        Assert.Equal("4", session.Saved("CurrentMode"));
+        string quick = session.Play("click Splash/QuickStart", "wait 0.5", "click Density/Low", "wait 1", "show");
         Assert.Contains("Loading/Progress", quick);
     }
 
@@ -158,24 +137,24 @@ public class HomeTests
     public void AStageIsUnlockedAndPlayedThroughTheLoadingScreen()
     {
         HostSession session = Later(Player(3500, 0));
-        string output = Play(session, "click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5",
+        string output = session.Play("click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5",
             "click Item1/Normal", "wait 1.5", "click Stage/Right", "wait 0.6", "click Stage/Unlock", "wait 0.5", "show",
             "click Stage/Play", "wait 1", "show", "wait 6", "click Stage/Play");
         Assert.Contains("Banner/Money = \"500\"", output);
         Assert.DoesNotContain("Stage1/Lock", output.Substring(output.IndexOf("Banner/Money = \"500\"")));
         Assert.Contains("Loading/Progress", output);
         Assert.Contains("no active object at Stage/Play", output);
-        Assert.Equal("True", Saved(session, "SceneStatus1"));
-        Assert.Equal("1", Saved(session, "CurrentScene"));
+        Assert.Equal("True", session.Saved("SceneStatus1"));
+        Assert.Equal("1", session.Saved("CurrentScene"));
     }
 
     [Fact]
     public void SettingsAreSavedAndRestoredOnTheNextStart()
     {
         HostSession session = Later();
-        Play(session, "click Splash/Setting", "click SettingPanel/Touch", "click SettingPanel/Music", "click SettingPanel/Sound");
-        Assert.Equal("True", Saved(session, "ControlStatus"));
-        string output = Play(session, "click Splash/Setting", "wait 0.1", "show");
+        session.Play("click Splash/Setting", "click SettingPanel/Touch", "click SettingPanel/Music", "click SettingPanel/Sound");
+        Assert.Equal("True", session.Saved("ControlStatus"));
+        string output = session.Play("click Splash/Setting", "wait 0.1", "show");
         Assert.Contains("SettingPanel/Music [pause_xk_1]", output);
         Assert.Contains("SettingPanel/Sound [pause_xk_1]", output);
     }
@@ -184,7 +163,7 @@ public class HomeTests
     public void OnAFirstRunTheLobbyFillsWithComputerPlayersTakesANewNameAndCountsDownToTheRace()
     {
         HostSession session = new HostSession();
-        string output = Play(session, "click Splash/Multiplayer", "wait 1.5", "click Carport/Left/Play", "wait 0.5", "show",
+        string output = session.Play("click Splash/Multiplayer", "wait 1.5", "click Carport/Left/Play", "wait 0.5", "show",
             "wait 10", "click Me/ChangeName", "wait 0.5", "type ChangeName/Input Speedy", "click ChangeName/OK", "wait 1",
             "click MultiPlayer/Ready", "wait 4", "show", "wait 12", "click MultiPlayer/Ready");
         Assert.Contains("Wait/Title = \"Creating room...\"", output);
@@ -192,13 +171,13 @@ public class HomeTests
         Assert.Contains("Me/Name = \"Speedy\"", output);
         Assert.Contains("MultiPlayer/CDTime/Time", output);
         Assert.Contains("no active object at MultiPlayer/Ready", output);
-        Assert.Equal("Speedy", Saved(session, "Username"));
+        Assert.Equal("Speedy", session.Saved("Username"));
     }
 
     [Fact]
     public void APlayerWhoIsNotReadyWhenTheCountdownEndsIsKicked()
     {
-        string output = Play(Later(), "click Splash/Multiplayer", "wait 1.5", "click Carport/Left/Play", "wait 32", "show");
+        string output = Later().Play("click Splash/Multiplayer", "wait 1.5", "click Carport/Left/Play", "wait 32", "show");
         Assert.Contains("Dialogs/Kick [dialog_bg]", output);
         Assert.Contains("Carport/Left/Play []", output);
     }
@@ -208,7 +187,7 @@ public class HomeTests
     {
         HostSession session = Later();
         File.WriteAllText(Path.Combine(session.Folder, "Phone.json"), "{\"signedIn\":false,\"scores\":{\"NormalMode\":1234}}");
-        string output = Play(session, "click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5", "click Rank/Login",
+        string output = session.Play("click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5", "click Rank/Login",
             "wait 0.5", "click RankList/WorldBtn", "wait 0.5", "show", "click RankList/FriendBtn", "wait 0.5", "show");
         Assert.Contains("[Phone] LoginFacebook()", output);
         Assert.Contains("Friend/Row0/Score = \"1234\"", output);

@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
 
 /// <summary>
 /// Runs the start (host/) as a player would: a fresh process on a save folder of its own, fed a
@@ -42,5 +46,47 @@ public class HostSession
             }
             return output + error.Result;
         }
+    }
+
+    /// <summary>A later run: a save with the first run and the tutorial behind it, and these entries.</summary>
+    public static HostSession Later(params string[] entries)
+    {
+        HostSession session = new HostSession();
+        File.WriteAllText(session.SaveFile, LaterSave(entries));
+        return session;
+    }
+
+    /// <summary>The save file text of a later run, with these entries.</summary>
+    public static string LaterSave(params string[] entries)
+    {
+        string[] start = { "Boolean _|_ IsFirst _|_ False", "Boolean _|_ NewbieStatus _|_ False" };
+        return string.Join("\n_|_\n", start.Concat(entries)) + "\n_|_\n";
+    }
+
+    /// <summary>Runs the commands; no job may throw.</summary>
+    public string Play(params string[] commands)
+    {
+        string output = Run(commands);
+        Assert.DoesNotContain("[Exception]", output);
+        return output;
+    }
+
+    /// <summary>A key's value as the save file holds it.</summary>
+    public string Saved(string key)
+    {
+        return File.ReadAllText(SaveFile).Split("\n_|_\n").First(e => e.Split(" _|_ ")[1] == key).Split(" _|_ ")[2];
+    }
+
+    /// <summary>Every shown text or value of the objects whose path ends with path, in order.</summary>
+    public static List<string> Values(string output, string path)
+    {
+        return Regex.Matches(output, Regex.Escape(path) + " (?:= \"([^\"]*)\"|<([0-9.]+)>)")
+            .Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToList();
+    }
+
+    /// <summary>The first number in a shown text.</summary>
+    public static float Number(string text)
+    {
+        return float.Parse(Regex.Match(text, "-?[0-9.]+").Value, System.Globalization.CultureInfo.InvariantCulture);
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static HostSession;
 
 /// <summary>
 /// The other modes, each played through the host from the splash, on the save that leads there:
@@ -13,15 +14,6 @@ using Xunit;
 /// </summary>
 public class ModeTests
 {
-    /// <summary>A later run's save (tutorial done) with these entries.</summary>
-    static HostSession Later(params string[] entries)
-    {
-        HostSession session = new HostSession();
-        string[] start = { "Boolean _|_ IsFirst _|_ False", "Boolean _|_ NewbieStatus _|_ False" };
-        File.WriteAllText(session.SaveFile, string.Join("\n_|_\n", start.Concat(entries)) + "\n_|_\n");
-        return session;
-    }
-
     static string Mode(GameModel mode)
     {
         return "Int32 _|_ CurrentMode _|_ " + (int)mode;
@@ -36,23 +28,6 @@ public class ModeTests
     static string[] Repeat(int times, params string[] commands)
     {
         return Enumerable.Repeat(commands, times).SelectMany(c => c).ToArray();
-    }
-
-    /// <summary>Every shown text or value of the objects whose path ends with path, in order.</summary>
-    static List<string> Values(string output, string path)
-    {
-        return Regex.Matches(output, Regex.Escape(path) + " (?:= \"([^\"]*)\"|<([0-9.]+)>)")
-            .Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToList();
-    }
-
-    static float Number(string text)
-    {
-        return float.Parse(Regex.Match(text, "-?[0-9.]+").Value, System.Globalization.CultureInfo.InvariantCulture);
-    }
-
-    static string Saved(HostSession session, string key)
-    {
-        return File.ReadAllText(session.SaveFile).Split("\n_|_\n").First(e => e.Split(" _|_ ")[1] == key).Split(" _|_ ")[2];
     }
 
     /// <summary>
@@ -229,7 +204,7 @@ public class ModeTests
         string total = Values(high, "GameOver/Info/Total").Last();
         Assert.True(int.Parse(total) > 0);
         Assert.Contains("GameOver/Btn/Carport []", high);
-        Assert.Contains("{\"money\":" + total + ",", Saved(session, "Player"));
+        Assert.Contains("{\"money\":" + total + ",", session.Saved("Player"));
     }
 
     [Fact]
@@ -249,14 +224,14 @@ public class ModeTests
         Assert.True(Number(Values(output, "GamePlay/Newbie/TopRight/Speed")[4]) < 200);
         Assert.Contains("GameOver/Info/Total", output);
         Assert.Contains("HomePage/Carport/Left/Play []", output);
-        Assert.Equal("False", Saved(session, "NewbieStatus"));
-        Assert.Contains("\"n2o\":0}", Saved(session, "Player"));
+        Assert.Equal("False", session.Saved("NewbieStatus"));
+        Assert.Contains("\"n2o\":0}", session.Saved("Player"));
 
         session = new HostSession();
         output = session.Run("click Splash/Start", "wait 17", "click Newbie/Skip", "wait 1", "show", "click SkipNewbieDialog/Skip", "wait 6", "show");
         Assert.Contains("SkipNewbieDialog/Skip []", output);
         Assert.Contains("HomePage/Carport/Left/Play []", output);
-        Assert.Equal("False", Saved(session, "NewbieStatus"));
+        Assert.Equal("False", session.Saved("NewbieStatus"));
     }
 
     [Fact]
@@ -275,7 +250,7 @@ public class ModeTests
         string row = "MultiplayerResult/Info/Player" + (names.IndexOf("Ace") + 1);
         string credit = Values(output, row + "/Score").Last();
         Assert.Equal(50 + (int)Number(Values(output, row + "/AddScore").Last()), int.Parse(credit));
-        Assert.Equal(credit, Saved(session, "Credit"));
+        Assert.Equal(credit, session.Saved("Credit"));
 
         output = session.Run(lobby.Concat(new[] { "wait 10", "network off", "wait 2", "show", "click NetErrorDialog/Exit", "wait 6", "show" }).ToArray());
         Assert.Contains("NetErrorDialog/Exit []", output);

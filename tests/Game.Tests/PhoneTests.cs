@@ -4,36 +4,21 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static HostSession;
 
 /// <summary>The phone side's answers reaching the game: rank lists, the friend to beat, share rewards, payments, ads.</summary>
 public class PhoneTests
 {
-    const string Later = "Boolean _|_ IsFirst _|_ False\n_|_\nBoolean _|_ NewbieStatus _|_ False\n_|_\n";
-
-    static HostSession LaterRun()
-    {
-        HostSession session = new HostSession();
-        File.WriteAllText(session.SaveFile, Later);
-        return session;
-    }
-
-    static string Play(HostSession session, params string[] commands)
-    {
-        string output = session.Run(commands);
-        Assert.DoesNotContain("[Exception]", output);
-        return output;
-    }
-
     [Fact]
     public void AGameOversScoreIsRankedAfterLoginAndBeatingItInTheNextRaceRunsTheVictoryScreen()
     {
-        HostSession session = LaterRun();
-        string first = Play(session, "click Splash/QuickStart", "wait 12", "press Brake", "wait 130");
+        HostSession session = Later();
+        string first = session.Play("click Splash/QuickStart", "wait 12", "press Brake", "wait 130");
         Assert.Contains("[Phone] showBannerAd()", first);
         string kept = Regex.Match(first, @"\[Phone\] SubmitScore\(NormalMode, (\d+)\)").Groups[1].Value;
         Assert.NotEqual("", kept);
 
-        string output = Play(session, "click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5", "click Rank/Login",
+        string output = session.Play("click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5", "click Rank/Login",
             "wait 0.5", "show", "click Item1/Normal", "wait 1.5", "click Stage/Play", "wait 12", "show", "axis Vertical 1", "wait 50", "show");
         string[] shows = output.Split("Banner/Money");
         Assert.Contains("Friend/Row0/Name = \"You\"", shows[1]);
@@ -47,9 +32,9 @@ public class PhoneTests
     [Fact]
     public void ASignedInPlayerWhoLeadsTheFriendsHasNoFriendToBeatAndAPlainGameOver()
     {
-        HostSession session = LaterRun();
+        HostSession session = Later();
         File.WriteAllText(Path.Combine(session.Folder, "Phone.json"), "{\"signedIn\":true,\"scores\":{\"NormalMode\":259}}");
-        string output = Play(session, "click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5", "click RankList/WorldBtn",
+        string output = session.Play("click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5", "click RankList/WorldBtn",
             "wait 0.5", "click RankList/FriendBtn", "wait 0.5", "show", "click Item1/Normal", "wait 1.5", "click Stage/Play", "wait 12",
             "axis Vertical 1", "wait 50", "show");
         Assert.Contains("[Phone] LoginFacebook()", output);
@@ -62,10 +47,10 @@ public class PhoneTests
     [Fact]
     public void GameOverShareRewardsTheFirstShareOfTheDayTwentyThenFiveTheNextDayAndClearsTheLabel()
     {
-        HostSession session = LaterRun();
+        HostSession session = Later();
         string[] gameOver = { "click Splash/QuickStart", "wait 12", "axis Vertical 1", "wait 60", "show", "click GameOver/Btn/Share", "wait 0.5", "show" };
         string[] replay = { "click GameOver/Btn/Replay", "wait 70", "click GameOver/Btn/Share", "wait 0.5", "show" };
-        string output = Play(session, gameOver.Concat(replay).Concat(replay).Concat(replay).ToArray());
+        string output = session.Play(gameOver.Concat(replay).Concat(replay).Concat(replay).ToArray());
         Assert.Matches(@"\[Phone\] Share\(I scored \d+ points in Fuel Mode! Can you beat me\?, \)", output);
         string[] shows = output.Split("GameOver/Btn/Share/RewardValue = ");
         Assert.Equal(new[] { "\"20\"", "\"\"", "\"\"" }, shows.Skip(1).Take(3).Select(s => s.Split('\n')[0]));
@@ -76,7 +61,7 @@ public class PhoneTests
 
         int today = DateTime.Now.DayOfYear;
         File.WriteAllText(session.SaveFile, Regex.Replace(File.ReadAllText(session.SaveFile), "LoginDate _\\|_ \\d+", "LoginDate _|_ " + (today == 1 ? 2 : today - 1)));
-        output = Play(session, gameOver);
+        output = session.Play(gameOver);
         Assert.Contains("GameOver/Btn/Share/RewardValue = \"5\"", output);
         Assert.Contains("\"gold\":25,", File.ReadAllText(session.SaveFile));
     }
@@ -85,7 +70,7 @@ public class PhoneTests
     public void APaidGoldPackIsCreditedSavedAndTracked()
     {
         SaveState.Fresh();
-        File.WriteAllText(SaveState.File, Later);
+        File.WriteAllText(SaveState.File, LaterSave());
         Engine.Reset();
         Engine.RegisterScene("Home", HomeScene.Build);
         Engine.RegisterScene("GamePlay", GamePlayScene.Build);

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static HostSession;
 
 /// <summary>
 /// The race jobs in a Normal race, played through the host: a later run's save (not the first run,
@@ -15,42 +16,20 @@ public class RaceTests
     /// <summary>A later run's save: the given player ({money, gold, hpBox, n2o}) and extra entries.</summary>
     static HostSession Later(int money = 0, int gold = 0, int hpBox = 1, int n2o = 1, params string[] extra)
     {
-        HostSession session = new HostSession();
-        List<string> entries = new List<string>
-        {
-            "Boolean _|_ IsFirst _|_ False",
-            "Boolean _|_ NewbieStatus _|_ False",
-            "PlayerModel _|_ Player _|_ {\"money\":" + money + ",\"gold\":" + gold + ",\"hpBox\":" + hpBox + ",\"n2o\":" + n2o + "}",
-        };
-        entries.AddRange(extra);
-        File.WriteAllText(session.SaveFile, string.Join("\n_|_\n", entries));
-        return session;
+        string player = "PlayerModel _|_ Player _|_ {\"money\":" + money + ",\"gold\":" + gold + ",\"hpBox\":" + hpBox + ",\"n2o\":" + n2o + "}";
+        return HostSession.Later(extra.Prepend(player).ToArray());
     }
 
     /// <summary>QuickStart into the race; the commands start once the countdown is over.</summary>
     static string Race(HostSession session, params string[] commands)
     {
-        string output = session.Run(new[] { "click Splash/QuickStart", "wait 12" }.Concat(commands).ToArray());
-        Assert.DoesNotContain("[Exception]", output);
-        return output;
+        return session.Play(new[] { "click Splash/QuickStart", "wait 12" }.Concat(commands).ToArray());
     }
 
     /// <summary>The commands, then a show every half second for that long (floating texts last a second).</summary>
     static string[] Watch(float seconds, params string[] commands)
     {
         return commands.Concat(Enumerable.Range(0, (int)(seconds * 2)).SelectMany(i => new[] { "wait 0.5", "show" })).ToArray();
-    }
-
-    /// <summary>Every shown text or value of the objects whose path ends with path, in order.</summary>
-    static List<string> Values(string output, string path)
-    {
-        return Regex.Matches(output, Regex.Escape(path) + " (?:= \"([^\"]*)\"|<([0-9.]+)>)")
-            .Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToList();
-    }
-
-    static float Number(string text)
-    {
-        return float.Parse(Regex.Match(text, "[0-9.]+").Value, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     [Fact]
