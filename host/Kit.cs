@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -67,22 +66,6 @@ public static class Kit
         return go;
     }
 
-    /// <summary>Sets a field the inspector would set, public or private.</summary>
-    public static void Set(object target, string field, object value)
-    {
-        Type type = target.GetType();
-        FieldInfo info = null;
-        while (info == null && type != null)
-        {
-            info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            type = type.BaseType;
-        }
-        if (info == null)
-        {
-            throw new ArgumentException(target.GetType().Name + " has no field " + field);
-        }
-        info.SetValue(target, value);
-    }
     /// <summary>A sound with only its name and length (art and audio are blank placeholders).</summary>
     public static AudioClip Clip(string name, float length)
     {

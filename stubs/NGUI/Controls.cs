@@ -22,16 +22,10 @@ public class UIButton : MonoBehaviour
     }
 }
 
-/// <summary>A check box; on Start it takes the startsActive state.</summary>
+/// <summary>A check box: the state it starts in (nothing here reads it back).</summary>
 public class UIToggle : MonoBehaviour
 {
     public bool startsActive;
-    public bool value;
-
-    void Start()
-    {
-        value = startsActive;
-    }
 }
 
 /// <summary>A text input field.</summary>
@@ -40,16 +34,12 @@ public class UIInput : MonoBehaviour
     public string value = "";
 }
 
-/// <summary>A sprite animation: keeps the atlas its frames come from (frames are not drawn here).</summary>
+/// <summary>A sprite animation: its frames are not drawn here.</summary>
 public class UISpriteAnimation : MonoBehaviour
 {
-    UIAtlas mAtlas;
-
-    /// <summary>Takes the frames again from the sibling UISprite's (maybe new) atlas.</summary>
+    /// <summary>Would take the frames again from the sibling UISprite's atlas; nothing to draw here.</summary>
     public void RebuildSpriteList()
     {
-        UISprite sprite = GetComponent<UISprite>();
-        mAtlas = sprite != null ? sprite.atlas : null;
     }
 }
 

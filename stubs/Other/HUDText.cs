@@ -1,5 +1,5 @@
 // Replacement for the HUDText add-on (floating texts over NGUI), written from the game's caller
-// (HudTextManger): Add keeps each text with its color until it has stayed stayDuration seconds and
+// (HudTextManger): Add keeps each text until it has stayed stayDuration seconds and
 // faded out; nothing is drawn.
 using System.Collections.Generic;
 using UnityEngine;
@@ -12,7 +12,6 @@ public class HUDText : MonoBehaviour
     public class Entry
     {
         public string text;
-        public Color color;
         public float until;
     }
 
@@ -21,7 +20,7 @@ public class HUDText : MonoBehaviour
 
     public void Add(object obj, Color c, float stayDuration)
     {
-        entries.Add(new Entry { text = obj == null ? "" : obj.ToString(), color = c, until = Time.time + stayDuration + fadeDuration });
+        entries.Add(new Entry { text = obj == null ? "" : obj.ToString(), until = Time.time + stayDuration + fadeDuration });
     }
 
     void Update()

@@ -1,6 +1,6 @@
 // Replacement for the SwiftShadows add-on's SS_ShadowManager, written from its caller
 // (IxdaRen/SwiftShadows/SS_CameraEvents.cs): a plain stand-in for a renderer effect. There are no
-// shadows to draw; it only notes the camera that is about to cull.
+// shadows to draw.
 using UnityEngine;
 
 namespace IxdaRen.SwiftShadows
@@ -27,12 +27,9 @@ namespace IxdaRen.SwiftShadows
             }
         }
 
-        /// <summary>The camera last about to cull.</summary>
-        public Camera lastCamera;
-
+        /// <summary>A camera is about to cull: there are no shadows to draw.</summary>
         public void OnCameraPreCull(Camera camera)
         {
-            lastCamera = camera;
         }
 
         void OnDestroy()

@@ -35,7 +35,6 @@ namespace UnityEngine
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate { get; set; } = -1;
         public static int loadedLevel { get; internal set; }
-        public static string loadedLevelName { get; internal set; } = "";
 
         public static void LoadLevel(string name)
         {
@@ -64,11 +63,7 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform
-    {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8,
-        Android = 11, LinuxPlayer = 13, WebGLPlayer = 17,
-    }
+    public enum RuntimePlatform { Android = 11 }
 
     public enum SystemLanguage
     {
@@ -79,18 +74,13 @@ namespace UnityEngine
         ChineseTraditional, Unknown,
     }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork = 2 }
 
     public static class Screen
     {
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-    }
-
-    public sealed class SleepTimeout
-    {
-        public const int SystemSetting = -2;
+        public static int sleepTimeout { get; set; }
     }
 
     /// <summary>Prints to standard output with a prefix per kind: "[Log] ", "[Warning] ", "[Error] ", "[Exception] ".</summary>

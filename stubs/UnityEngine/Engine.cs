@@ -137,7 +137,6 @@ namespace UnityEngine
             Input.Reset();
             Event.current = null;
             Application.loadedLevel = 0;
-            Application.loadedLevelName = "";
         }
 
         // ---------------- objects and lifecycle ----------------
@@ -332,7 +331,6 @@ namespace UnityEngine
                 if (!root.keepOnLoad) DestroyNow(root);
             destroys.RemoveAll(d => d.Key.destroyed);
             Application.loadedLevel = index;
-            Application.loadedLevelName = scenes[index].Key;
             BeginDefer();
             try { scenes[index].Value(); }
             catch (Exception e) { Debug.LogException(e); }
@@ -550,8 +548,8 @@ namespace UnityEngine
             }
             else
             {
-                Deliver(a, "OnCollision" + phase, new Collision(b, a));
-                Deliver(b, "OnCollision" + phase, new Collision(a, b));
+                Deliver(a, "OnCollision" + phase, new Collision(b));
+                Deliver(b, "OnCollision" + phase, new Collision(a));
             }
         }
 

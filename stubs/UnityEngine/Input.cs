@@ -38,11 +38,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-        Menu = 319, Mouse0 = 323, Mouse1 = 324,
+        Escape = 27,
     }
 
     /// <summary>A GUI event handed to OnGUI; the host sets current (or queues it with Engine.QueueEvent).</summary>
@@ -58,8 +54,7 @@ namespace UnityEngine
 
     public enum EventType
     {
-        MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5,
-        ScrollWheel = 6, Repaint = 7, Layout = 8, Ignore = 11, Used = 12,
+        MouseDown = 0, MouseUp = 1, MouseDrag = 3,
         [Obsolete("Use MouseDown instead (UnityUpgradable) -> MouseDown")] mouseDown = 0,
         [Obsolete("Use MouseUp instead (UnityUpgradable) -> MouseUp")] mouseUp = 1,
         [Obsolete("Use MouseDrag instead (UnityUpgradable) -> MouseDrag")] mouseDrag = 3,

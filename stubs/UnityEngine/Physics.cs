@@ -47,14 +47,11 @@ namespace UnityEngine
         // As in Unity: the object of the Rigidbody that was hit when there is one, else the collider's.
         public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
         public Transform transform { get { return gameObject.transform; } }
-        public Vector3 relativeVelocity { get; }
 
-        internal Collision(Collider other, Collider self)
+        internal Collision(Collider other)
         {
             collider = other;
             rigidbody = other.attachedRigidbody;
-            Rigidbody mine = self.attachedRigidbody;
-            relativeVelocity = (mine != null ? mine.velocity : Vector3.zero) - (rigidbody != null ? rigidbody.velocity : Vector3.zero);
         }
     }
 }

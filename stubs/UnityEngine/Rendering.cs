@@ -12,14 +12,11 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        byte[] data;
-
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
 
         /// <summary>Keeps the bytes; a PNG's size is read from its header. Always true.</summary>
         public bool LoadImage(byte[] data)
         {
-            this.data = data;
             if (data != null && data.Length >= 24 && data[0] == 0x89 && data[1] == (byte)'P' && data[2] == (byte)'N' && data[3] == (byte)'G')
             {
                 width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
