@@ -20,7 +20,6 @@ public static class GamePlayHud
         GameObject uiCamera = Kit.Obj("UICamera", ui);
         uiCamera.AddComponent<Camera>();
         GameObject loading = Kit.Loading(ui, 0);
-        GamePlayPanels.Dialogs(ui, loading);
 
         StartGameUI start = Kit.Label(ui, "StartGame").gameObject.AddComponent<StartGameUI>();
         start.camera = camera;
@@ -40,6 +39,10 @@ public static class GamePlayHud
         gamePlay.getItem = GamePlayPanels.GetItem(panel);
         gamePlay.friendResult = GamePlayPanels.FriendResult(panel);
         gamePlay.muitlplayerResult = GamePlayPanels.MultiplayerResult(panel, loading);
+        Panels.Dialogs(ui, loading);
+        Panels.Store(ui);
+        // One tips manager for the race, outside the mode HUDs that game over hides.
+        Panels.HudText(ui);
     }
 
     /// <summary>One mode's HUD, inactive until GamePlayUI picks it.</summary>
@@ -82,8 +85,9 @@ public static class GamePlayHud
             highSpeed.numTips = numTips;
             highSpeed.screenDisplay = screen;
         }
-        if (mode == GameModel.Normal || mode == GameModel.DoubleLine || mode == GameModel.Casual || mode == GameModel.Newbie)
+        if (mode == GameModel.DoubleLine)
         {
+            // Wrong-way time: only DoubleLine has oncoming lanes and pays for it.
             Kit.Label(slide.right, "Retrograde", "0.0").gameObject.AddComponent<RetrogradeUI>();
         }
 
@@ -94,10 +98,6 @@ public static class GamePlayHud
         MessageTips tips = Kit.Obj("MessageTips", hud).AddComponent<MessageTips>();
         tips.message = Kit.Label(tips.gameObject, "Message");
         tips.message.gameObject.SetActive(false);
-        HudTextManger hudText = Kit.Obj("HudText", hud).AddComponent<HudTextManger>();
-        hudText.hp = Kit.Add<HUDText>(hudText.gameObject, "HpText");
-        hudText.oil = Kit.Add<HUDText>(hudText.gameObject, "OilText");
-        hudText.message = Kit.Add<HUDText>(hudText.gameObject, "MessageText");
 
         switch (mode)
         {

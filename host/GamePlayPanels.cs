@@ -2,36 +2,10 @@ using UnityEngine;
 
 /// <summary>
 /// The race's panels: game over, pause, the in-race item shop, the friend and multiplayer
-/// results, the dialogs this scene opens, and the loading screen back to scene 0.
+/// results (the dialogs, store and tips both scenes share are in Panels).
 /// </summary>
 public static class GamePlayPanels
 {
-    /// <summary>The lack-of-gold, skip-tutorial and network-error dialogs.</summary>
-    public static void Dialogs(GameObject ui, GameObject loading)
-    {
-        GameObject root = Kit.Obj("DialogManger", ui);
-        DialogManger dialogs = root.AddComponent<DialogManger>();
-        dialogs.blackBg = Kit.Sprite(root, "BlackBg", "black").gameObject;
-        dialogs.blackBg.SetActive(false);
-
-        dialogs.lackDialog = Kit.Obj("LackDialog", root, false);
-        LackDialogUI lack = dialogs.lackDialog.AddComponent<LackDialogUI>();
-        Kit.Label(dialogs.lackDialog, "Title");
-        Kit.Button(dialogs.lackDialog, "Get", g => lack.Get());
-        Kit.Button(dialogs.lackDialog, "Close", g => lack.Close());
-
-        dialogs.skipNewbieDialog = Kit.Obj("SkipNewbieDialog", root, false);
-        SkipNewbieDialog skip = dialogs.skipNewbieDialog.AddComponent<SkipNewbieDialog>();
-        skip.loading = loading;
-        Kit.Button(dialogs.skipNewbieDialog, "Skip", g => skip.Skip());
-        Kit.Button(dialogs.skipNewbieDialog, "Close", g => skip.Close());
-
-        dialogs.netErrorDialog = Kit.Obj("NetErrorDialog", root, false);
-        NetErrorDialogUI netError = dialogs.netErrorDialog.AddComponent<NetErrorDialogUI>();
-        netError.loading = loading;
-        Kit.Button(dialogs.netErrorDialog, "Exit", g => netError.Exit());
-    }
-
     public static GameObject GameOver(GameObject parent, GameObject loading)
     {
         GameObject panel = Kit.Obj("GameOver", parent, false);

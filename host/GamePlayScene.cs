@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Scene 1, "GamePlay", the race, built from the game's classes: the world (cars, camera, road,
-/// traffic, blocks, items) here; the HUDs in GamePlayHud, the panels and dialogs in GamePlayPanels.
+/// traffic, blocks, items) here; the HUDs in GamePlayHud, the panels in GamePlayPanels, the dialogs, store and tips in Panels.
 /// Mode-only managers sit inside their mode's HUD, which GamePlayUI switches on at Start.
 /// </summary>
 public static class GamePlayScene

@@ -15,8 +15,8 @@ public static partial class HomeScene
         GameObject ui = Kit.Obj("UI Root");
         GameObject loading = HomePage(ui);
         Dialogs(ui, loading);
-        Store(ui);
-        Hud(ui);
+        Panels.Store(ui);
+        Panels.HudText(ui);
     }
 
     /// <summary>The data the inspector held, and the phone's answer receiver.</summary>
@@ -84,16 +84,5 @@ public static partial class HomeScene
         GameObject sound = Kit.Button(setting, "Sound", g => g.GetComponent<Sound>().TurnOnAndOffSound());
         sound.AddComponent<Sound>();
         return setting;
-    }
-
-
-    /// <summary>The floating tips (car_info_tips): no network, not enough gold, and so on.</summary>
-    static void Hud(GameObject ui)
-    {
-        GameObject hud = Kit.Obj("HudText", ui);
-        HudTextManger manger = hud.AddComponent<HudTextManger>();
-        manger.hp = Kit.Add<HUDText>(hud, "Hp");
-        manger.oil = Kit.Add<HUDText>(hud, "Oil");
-        manger.message = Kit.Add<HUDText>(hud, "Message");
     }
 }

@@ -69,11 +69,11 @@ public class HomeTests
         HostSession session = Later(Player(3000, 250));
         string output = session.Play("click Splash/Start", "wait 1.5", "click Item1/Car1", "click Carport/Left/Unlock",
             "wait 0.5", "show", "click Item1/Car2", "click Carport/Left/Unlock", "wait 0.5", "show",
-            "click Lack/Close", "wait 0.5", "click PreviewCar/Right", "click Item2/Car7", "click Carport/Left/Unlock", "wait 0.5", "show");
+            "click LackDialog/Close", "wait 0.5", "click PreviewCar/Right", "click Item2/Car7", "click Carport/Left/Unlock", "wait 0.5", "show");
         string[] shows = output.Split("Banner/Money");
         Assert.Contains("= \"1000\"", shows[1]);
         Assert.Contains("Carport/Left/Play []", shows[1]);
-        Assert.Contains("Lack/Title = \"Not enough cash\"", shows[2]);
+        Assert.Contains("LackDialog/Title = \"Not enough cash\"", shows[2]);
         Assert.Contains("Banner/Gold = \"0\"", output);
         Assert.Contains("{\"money\":1000,\"gold\":0", session.Saved("Player"));
         Assert.StartsWith("{\"status\":1", session.Saved("CarStatus1"));
@@ -93,7 +93,7 @@ public class HomeTests
         Assert.Contains("Banner/Money = \"0\"", output);
         Assert.Contains("Banner/Gold = \"0\"", output);
         Assert.Contains("Engin/Levels/Level0/Value [level_on]", output);
-        Assert.Contains("Lack/Title = \"Not enough cash\"", output);
+        Assert.Contains("LackDialog/Title = \"Not enough cash\"", output);
         Assert.Equal("{\"status\":1,\"n2oStatus\":1,\"engineLevel\":1,\"n2oLevel\":1,\"tyreLevel\":1,\"hpLevel\":1,\"oilLevel\":0}", session.Saved("CarStatus0"));
         Assert.Contains("{\"money\":0,\"gold\":0", session.Saved("Player"));
     }
@@ -103,7 +103,7 @@ public class HomeTests
     {
         HostSession session = Later(Player(0, 50));
         string output = session.Play("click Splash/Start", "wait 1.5", "click Item1/Car1", "click Carport/Left/Unlock", "wait 0.5",
-            "click Lack/Get", "wait 0.5", "show", "click Cash/MoneyItem1/Cash2", "wait 1.5", "click Cash/Down", "click Gold/Down",
+            "click LackDialog/Get", "wait 0.5", "show", "click Cash/MoneyItem1/Cash2", "wait 1.5", "click Cash/Down", "click Gold/Down",
             "click Gold/Up", "wait 0.5", "click GoldItem1/Gold1", "wait 0.5", "show", "click StorePanel/Close", "wait 0.5", "click Store/StoreBg");
         string[] shows = output.Split("Banner/Money");
         Assert.Contains("Store/StoreBg [black]", shows[1]);
@@ -115,6 +115,16 @@ public class HomeTests
         Assert.Contains("Purchase Failed: unpaid|gold_pack_1", output);
         Assert.Contains("no active object at Store/StoreBg", output);
         Assert.Contains("{\"money\":3300,\"gold\":20", session.Saved("Player"));
+    }
+
+    [Fact]
+    public void TheStoresFlyingCoinsAreGoneAfterAPurchase()
+    {
+        string output = Later(Player(0, 50)).Play("click Splash/Start", "wait 1.5", "click Item1/Car1", "click Carport/Left/Unlock",
+            "wait 0.5", "click LackDialog/Get", "wait 0.5", "click Cash/MoneyItem1/Cash1", "wait 0.5", "show", "wait 5", "show");
+        string[] shows = output.Split("Banner/Money");
+        Assert.Contains("MoneyChangeTips/Coin(Clone)", shows[1]);
+        Assert.DoesNotContain("Coin(Clone)", shows[2]);
     }
 
     [Fact]

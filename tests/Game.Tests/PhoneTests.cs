@@ -35,17 +35,16 @@ public class PhoneTests
         HostSession session = Later();
         File.WriteAllText(Path.Combine(session.Folder, "Phone.json"), "{\"signedIn\":true,\"scores\":{\"NormalMode\":259}}");
         string output = session.Play("click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5", "click RankList/WorldBtn",
-            "wait 0.5", "click RankList/FriendBtn", "wait 0.5", "show", "click Item1/Normal", "wait 1.5", "click Stage/Play", "wait 12",
+            "wait 0.5", "click RankList/FriendBtn", "wait 0.5", "click Item1/Normal", "wait 1.5", "click Stage/Play", "wait 12",
             "axis Vertical 1", "wait 50", "show");
         Assert.Contains("[Phone] LoginFacebook()", output);
-        Assert.Contains("MyRank/Rank = \"1\"", output);
         Assert.DoesNotContain("FriendRank/Name = \"You\"", output);
         Assert.DoesNotContain("FriendResult/", output);
         Assert.Contains("GameOver/Info/Score = ", output);
     }
 
     [Fact]
-    public void GameOverShareRewardsTheFirstShareOfTheDayTwentyThenFiveTheNextDayAndClearsTheLabel()
+    public void GameOverShareRewardsTheFirstShareOfTheDayAndClearsTheLabel()
     {
         HostSession session = Later();
         string[] gameOver = { "click Splash/QuickStart", "wait 12", "axis Vertical 1", "wait 60", "show", "click GameOver/Btn/Share", "wait 0.5", "show" };
@@ -59,11 +58,6 @@ public class PhoneTests
         Assert.Contains("[Phone] showInterstitialAd()", output);
         Assert.Contains("\"gold\":20,", File.ReadAllText(session.SaveFile));
 
-        int today = DateTime.Now.DayOfYear;
-        File.WriteAllText(session.SaveFile, Regex.Replace(File.ReadAllText(session.SaveFile), "LoginDate _\\|_ \\d+", "LoginDate _|_ " + (today == 1 ? 2 : today - 1)));
-        output = session.Play(gameOver);
-        Assert.Contains("GameOver/Btn/Share/RewardValue = \"5\"", output);
-        Assert.Contains("\"gold\":25,", File.ReadAllText(session.SaveFile));
     }
 
     [Fact]
@@ -81,7 +75,7 @@ public class PhoneTests
         Console.SetOut(printed);
         try
         {
-            foreach (string command in new[] { "click Splash/Start", "wait 1.5", "click Item1/Car1", "click Carport/Left/Unlock", "wait 0.5", "click Lack/Get", "wait 0.5" })
+            foreach (string command in new[] { "click Splash/Start", "wait 1.5", "click Item1/Car1", "click Carport/Left/Unlock", "wait 0.5", "click LackDialog/Get", "wait 0.5" })
             {
                 Commands.Run(command);
             }

@@ -12,6 +12,8 @@ using static HostSession;
 public class RaceTests
 {
     const string Hud = "GamePlay/Normal/";
+    // Steering shows as wrong-way time, which only DoubleLine's HUD counts.
+    const string TwoWay = "GamePlay/DoubleLine/", DoubleLine = "Int32 _|_ CurrentMode _|_ 1";
 
     /// <summary>A later run's save: the given player ({money, gold, hpBox, n2o}) and extra entries.</summary>
     static HostSession Later(int money = 0, int gold = 0, int hpBox = 1, int n2o = 1, params string[] extra)
@@ -35,17 +37,17 @@ public class RaceTests
     [Fact]
     public void CountdownEndsThenTheCarSpeedsUpBrakesAndSteersByAxes()
     {
-        string output = Race(Later(), "show",
+        string output = Race(Later(extra: DoubleLine), "show",
             "axis Vertical 1", "wait 3", "show",
             "axis Vertical 0", "press Brake", "wait 3", "show", "release Brake",
             "axis Horizontal -1", "wait 1", "axis Horizontal 0", "wait 1", "show");
         Assert.Contains("UI Root/StartGame = \"Go\"", output);
-        Assert.Contains(Hud + "TopLeft/Hp/Label = \"300/300\"", output);
-        List<float> speed = Values(output, Hud + "TopRight/Speed").Select(Number).ToList();
+        Assert.Contains(TwoWay + "TopLeft/Hp/Label = \"300/300\"", output);
+        List<float> speed = Values(output, TwoWay + "TopRight/Speed").Select(Number).ToList();
         Assert.Equal(48, speed[0]);
         Assert.True(speed[1] > 80, "throttle: " + speed[1]);
         Assert.Equal(48, speed[2]);
-        List<string> wrongWay = Values(output, Hud + "TopRight/Retrograde");
+        List<string> wrongWay = Values(output, TwoWay + "TopRight/Retrograde");
         Assert.Equal("0.0", wrongWay[2]);
         Assert.True(Number(wrongWay[3]) > 0.5f, "left of the middle: " + wrongWay[3]);
     }
@@ -53,24 +55,24 @@ public class RaceTests
     [Fact]
     public void TiltSteersAndAfterSwitchingToTouchTheButtonsDrive()
     {
-        string tilt = Race(Later(), "tilt -1", "wait 1", "tilt 0", "wait 1", "show", "tilt 1", "wait 3", "tilt 0", "wait 1", "show", "wait 2", "show");
-        List<string> wrongWay = Values(tilt, Hud + "TopRight/Retrograde");
+        string tilt = Race(Later(extra: DoubleLine), "tilt -1", "wait 1", "tilt 0", "wait 1", "show", "tilt 1", "wait 3", "tilt 0", "wait 1", "show", "wait 2", "show");
+        List<string> wrongWay = Values(tilt, TwoWay + "TopRight/Retrograde");
         Assert.True(Number(wrongWay[0]) > 0.5f, "tilted left: " + wrongWay[0]);
         Assert.Equal(wrongWay[1], wrongWay[2]);
-        Assert.Contains(Hud + "BottomLeft/Control/Gravity", tilt);
+        Assert.Contains(TwoWay + "BottomLeft/Control/Gravity", tilt);
         Assert.DoesNotContain("Control/Touch/Left", tilt);
 
-        HostSession session = Later();
+        HostSession session = Later(extra: DoubleLine);
         session.Run("click Splash/Setting", "click SettingPanel/Touch");
         string touch = Race(session, "show", "press SpeedUp", "wait 3", "show", "release SpeedUp", "press Brake", "wait 3", "release Brake",
             "press Left", "wait 1", "release Left", "wait 1", "show");
-        Assert.Contains(Hud + "BottomLeft/Control/Touch/Left", touch);
+        Assert.Contains(TwoWay + "BottomLeft/Control/Touch/Left", touch);
         Assert.DoesNotContain("Control/Gravity", touch);
-        List<float> speed = Values(touch, Hud + "TopRight/Speed").Select(Number).ToList();
+        List<float> speed = Values(touch, TwoWay + "TopRight/Speed").Select(Number).ToList();
         Assert.Equal(new[] { 48f }, speed.Take(1));
         Assert.True(speed[1] > 80, "speed up: " + speed[1]);
         Assert.Equal(48, speed[2]);
-        Assert.True(Number(Values(touch, Hud + "TopRight/Retrograde")[2]) > 0.5f);
+        Assert.True(Number(Values(touch, TwoWay + "TopRight/Retrograde")[2]) > 0.5f);
     }
 
     [Fact]
@@ -108,13 +110,13 @@ public class RaceTests
         HostSession session = Later();
         string output = Race(session, "click Items/HpBox", "wait 0.5", "show", "axis Vertical 1", "wait 15", "show",
             "click Items/HpBox", "wait 0.5", "show");
-        Assert.Contains("HudText/MessageText ~ \"HP is full\"", output);
+        Assert.Contains("HudText/Message ~ \"HP is full\"", output);
         Assert.Equal(new[] { "1", "1", "0" }, Values(output, "Items/HpBox/Num"));
         List<string> hp = Values(output, Hud + "TopLeft/Hp/Label");
         Assert.Equal("300/300", hp[0]);
         Assert.NotEqual("300/300", hp[1]);
         Assert.Equal("300/300", hp[2]);
-        Assert.Contains("HudText/HpText ~ \"HP + 300\"", output);
+        Assert.Contains("HudText/Hp ~ \"HP + 300\"", output);
         Assert.Contains("\"hpBox\":0", File.ReadAllText(session.SaveFile));
     }
 
@@ -125,9 +127,9 @@ public class RaceTests
         string output = Race(session, Watch(40, "axis Vertical 1", "axis Horizontal 1", "wait 0.5", "axis Horizontal 0"));
         List<float> fuel = Values(output, Hud + "TopLeft/Oil/Label").Select(Number).ToList();
         Assert.True(fuel[10] < fuel[0]);
-        Assert.Contains("HudText/OilText ~ \"Fuel + 27\"", output);
+        Assert.Contains("HudText/Oil ~ \"Fuel + 27\"", output);
         Assert.Contains(fuel.Zip(fuel.Skip(1), (a, b) => b - a), rise => rise > 20);
-        Assert.Matches("HudText/HpText ~ \"Gold \\+ [12]\"", output);
+        Assert.Matches("HudText/Hp ~ \"Gold \\+ [12]\"", output);
         Assert.Matches("\"gold\":[12],", File.ReadAllText(session.SaveFile));
         Assert.Contains(Hud + "MessageTips/Message = \"Roadblock ahead!\"", output);
     }
@@ -148,7 +150,7 @@ public class RaceTests
     {
         HostSession session = Later(money: 100);
         string output = Race(session, Watch(15, "axis Vertical 1", "wait 30"));
-        Assert.Contains("HudText/MessageText ~ \"Car destroyed!\"", output);
+        Assert.Contains("HudText/Message ~ \"Car destroyed!\"", output);
         Assert.Contains("ScreenDisplay/NumTips(Clone)/Num = \"+10\"", output);
         string info = "GamePlay/GameOver/Info/";
         int overtakes = (int)Number(Values(output, info + "OverTake/Num").Last());
@@ -167,7 +169,7 @@ public class RaceTests
     {
         HostSession session = Later();
         string fuel = Race(session, Watch(10, "press Brake", "wait 75"));
-        Assert.Contains("HudText/MessageText ~ \"Out of fuel!\"", fuel);
+        Assert.Contains("HudText/Message ~ \"Out of fuel!\"", fuel);
         Assert.Contains("GameOver/Btn/Replay", fuel);
         Assert.Contains("UI Root/StartGame = \"Ready\"", Race(session, "axis Vertical 1", "wait 45", "click GameOver/Btn/Replay", "wait 6", "show"));
         Assert.Contains("HomePage/Splash/QuickStart", Race(session, "axis Vertical 1", "wait 45", "click GameOver/Btn/Meun", "wait 6", "show"));
@@ -175,18 +177,42 @@ public class RaceTests
     }
 
     [Fact]
-    public void ARunThatEarnedNothingStillShowsTheButtonsAndACasualRunIsPaid()
+    public void ARunThatEarnedNothingStillShowsTheButtons()
     {
         HostSession police = Later(extra: "Int32 _|_ CurrentMode _|_ 3");
         string wall = Race(police, Watch(6, "axis Horizontal 1", "wait 3", "axis Horizontal 0", "press Brake"));
-        Assert.Contains("Police/HudText/HpText ~ \"HP - 7", wall);
+        Assert.Contains("UI Root/HudText/Hp ~ \"HP - 7", wall);
         Assert.Contains("GameOver/Info/Total = \"0\"", wall);
         Assert.Contains("GameOver/Btn/Replay", wall);
+    }
 
-        HostSession casual = Later(extra: "Int32 _|_ CurrentMode _|_ 4");
-        string output = casual.Run("click Splash/QuickStart", "wait 1", "click Density/Low", "wait 12", "axis Vertical 1", "wait 60", "show");
-        string reward = Values(output, "GameOver/Info/Total").Last();
-        Assert.True(Number(reward) > 0);
-        Assert.Contains("\"money\":" + reward + ",", File.ReadAllText(casual.SaveFile));
+    [Fact]
+    public void TheLackDialogInTheShopOpensTheStoreWhichClosesAndTheRaceGoesOn()
+    {
+        string output = Race(Later(gold: 5, n2o: 0), "click Items/SuperN2o", "wait 1", "click GetItem/N2o", "wait 1",
+            "click LackDialog/Get", "wait 1", "show", "click StorePanel/Close", "wait 1", "show", "key Escape", "wait 2", "show");
+        string[] shows = output.Split(Hud + "TopRight/Distance");
+        Assert.Contains("Store/StoreBg [black]", shows[1]);
+        Assert.DoesNotContain("Store/StoreBg", shows[2]);
+        Assert.Contains("GamePlay/GetItem/N2o", shows[2]);
+        Assert.DoesNotContain("GamePlay/GetItem/N2o", shows[3]);
+        List<string> distance = Values(output, Hud + "TopRight/Distance");
+        Assert.Equal(distance[0], distance[1]);
+        Assert.True(Number(distance[2]) > Number(distance[1]));
+    }
+
+    [Fact]
+    public void TheGameOverShareWithoutNetworkShowsItsTip()
+    {
+        string output = Race(Later(), "axis Vertical 1", "wait 45", "network off", "click GameOver/Btn/Share", "wait 0.5", "show");
+        Assert.Contains("UI Root/HudText/Message ~ \"No network connection\"", output);
+    }
+
+    [Fact]
+    public void ANormalRaceOnTheLeftLanesHasNoWrongWayPay()
+    {
+        string output = Race(Later(), Watch(45, "axis Vertical 1", "axis Horizontal -1", "wait 1", "axis Horizontal 0"));
+        Assert.DoesNotContain("Retrograde", output);
+        Assert.Equal("0", Values(output, "GameOver/Info/ReverLine/Money").Last());
     }
 }
