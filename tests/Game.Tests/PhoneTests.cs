@@ -57,7 +57,6 @@ public class PhoneTests
         Assert.DoesNotContain("Btn/Share/Icon", shows[2]);
         Assert.Contains("[Phone] showInterstitialAd()", output);
         Assert.Contains("\"gold\":20,", File.ReadAllText(session.SaveFile));
-
     }
 
     [Fact]
