@@ -82,7 +82,7 @@ public class Car3DUI : MonoBehaviour
         {
             TweenPosition.Begin(car[tempCar], 0.3f, right);
         }
-        else
+        else if (GlobalVariable.carIndex > tempCar)
         {
             TweenPosition.Begin(car[tempCar], 0.3f, left);
         }

@@ -303,7 +303,10 @@ public class CarPortUI : MonoBehaviour
     /// </summary>
     private void Back()
     {
-        StartCoroutine(Close());
+        // The fade runs on the overlay, which stays active to its end: closing this screen stops
+        // its own coroutines.
+        black.SetActive(true);
+        black.GetComponent<UIWidget>().StartCoroutine(Close());
     }
 
     private void ResetAnim()

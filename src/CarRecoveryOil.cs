@@ -9,12 +9,13 @@ public class CarRecoveryOil : MonoBehaviour
   
   void Awake () 
   { 
+    // Taken here, not in Start: the event may come before Start or while this is disabled.
+    ps = GetComponent<ParticleSystem>(); 
     GameEventHelper.dispatcher.addEventListener(GameEventType.oil_change.ToString(), RecoveryOil); 
   } 
   
   void Start () 
   { 
-    ps = GetComponent<ParticleSystem>(); 
   } 
   
   void Update () 

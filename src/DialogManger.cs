@@ -62,6 +62,12 @@ public class DialogManger : MonoBehaviour
 
     private void ShowDialog(GameEvent gameEvent)
     {
+        // A close still pending ends now, so its timer cannot hide the dialog shown here.
+        if (isClose)
+        {
+            Close();
+            isClose = false;
+        }
         blackBg.SetActive(true);
         GlobalVariable.isDialogShow = true;
 

@@ -102,13 +102,13 @@ public class ModeSelectUI : MonoBehaviour {
         if (isRight)
         {
             // Each page is 1024 units wide; both items move together so they stay side by side.
-            TweenPosition.Begin(item1, .3f, new Vector3(item1.transform.localPosition.x - 1024f, 0, 0));
-            TweenPosition.Begin(item2, .3f, new Vector3(item2.transform.localPosition.x - 1024f, 0, 0));
+            TweenPosition.Begin(item1, .3f, new Vector3(Target(item1).x - 1024f, 0, 0));
+            TweenPosition.Begin(item2, .3f, new Vector3(Target(item2).x - 1024f, 0, 0));
         }
         else
         {
-            TweenPosition.Begin(item1, .3f, new Vector3(item1.transform.localPosition.x + 1024f, 0, 0));
-            TweenPosition.Begin(item2, .3f, new Vector3(item2.transform.localPosition.x + 1024f, 0, 0));
+            TweenPosition.Begin(item1, .3f, new Vector3(Target(item1).x + 1024f, 0, 0));
+            TweenPosition.Begin(item2, .3f, new Vector3(Target(item2).x + 1024f, 0, 0));
         }
 
         // Swiping is locked 0.4 s, just past the 0.3 s tween.
@@ -118,5 +118,15 @@ public class ModeSelectUI : MonoBehaviour {
     private void ResetAnim()
     {
         isMove = true;
+    }
+
+    /// <summary>
+    /// Where item is headed: the end of a page turn still under way, else where it stands, so a
+    /// tap during the tween still ends on a page.
+    /// </summary>
+    private Vector3 Target(GameObject item)
+    {
+        TweenPosition tween = item.GetComponent<TweenPosition>();
+        return tween != null && tween.enabled ? tween.to : item.transform.localPosition;
     }
 }

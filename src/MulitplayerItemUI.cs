@@ -127,6 +127,9 @@ public class MulitplayerItemUI : MonoBehaviour {
         status.spriteName = string.Empty;
         waiting.text = string.Empty;
         wait.enabled = false;
+        // An emptied slot has no one in it, ready or not.
+        isReady = false;
+        isComeIn = false;
     }
 
     //To ready
@@ -149,6 +152,8 @@ public class MulitplayerItemUI : MonoBehaviour {
 
     public void KickPlayer()
     {
+        // A ready still pending would otherwise come from the emptied slot.
+        CancelInvoke("Ready");
         Clear();
         waiting.text = Localization.Get("Multiplayer_waitPlayer");
         wait.enabled = true;

@@ -166,7 +166,10 @@ public class MulitplayerUI : MonoBehaviour {
         }
         CancelInvoke("CDTimeRever");
         CancelInvoke("Kick");
-        StartCoroutine(Close());
+        // The fade runs on the overlay, which stays active to its end: closing this screen stops
+        // its own coroutines.
+        black.SetActive(true);
+        black.GetComponent<UIWidget>().StartCoroutine(Close());
     }
 
     private IEnumerator Close()

@@ -62,7 +62,7 @@ public class MyRankUI : MonoBehaviour {
             {
                 rank.text = temp +string.Empty;
             }
-            else if(int.Parse(GlobalVariable.meModel.rank) != 0)
+            else if(int.Parse(GlobalVariable.meModel.rank) >= 0)
             {
                 rank.text = temp + string.Empty;
             }

@@ -23,8 +23,8 @@ public class Name : MonoBehaviour {
 
 		Vector3 v3 = Camera.main.WorldToScreenPoint(obj.transform.position); 
 		Vector3 n3 = mUICamera.ScreenToWorldPoint(v3);
-		transform.localPosition=n3;
-		transform.localRotation=mUICamera.transform.rotation;
+		transform.position=n3;
+		transform.rotation=mUICamera.transform.rotation;
 }
 
 }

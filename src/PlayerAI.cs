@@ -380,15 +380,15 @@ public class PlayerAI : MonoBehaviour
 				if(GlobalVariable.isN2o){
 					
 					col.transform.FindChild("Body").GetComponent<BoxCollider>().isTrigger = true;
-					if(!GlobalVariable.isN2o){
-						this.gameObject.GetComponent<CarControl>().CarCollider();
+					if(!this.gameObject.GetComponent<PlayerAI>().GetN2oStatus()){
+						this.gameObject.GetComponent<PlayerAI>().CarCollider();
 						Instantiate(boom, new Vector3(col.transform.position.x,-1f,col.transform.position.z + 3), Quaternion.Euler(Vector3.zero));
 					}
 				}else{
 					col.gameObject.GetComponent<CarControl>().CarCollider();
 				}
 			}else{
-				if(GlobalVariable.isN2o){
+				if(this.gameObject.GetComponent<PlayerAI>().GetN2oStatus()){
 					this.transform.FindChild("Body").GetComponent<BoxCollider>().isTrigger = true;
 					if(!GlobalVariable.isN2o){
 						col.gameObject.GetComponent<CarControl>().CarCollider();

@@ -121,12 +121,12 @@ public class PreviewCarUI : MonoBehaviour {
     /// </summary>
     void ItemAnim(bool isRight) {
         if (isRight) {
-            TweenPosition.Begin(item1, 0.3f, new Vector3(item1.transform.localPosition.x - 920, 0, 0));
-            TweenPosition.Begin(item2, 0.3f, new Vector3(item2.transform.localPosition.x - 920, 0, 0));
+            TweenPosition.Begin(item1, 0.3f, new Vector3(Target(item1).x - 920, 0, 0));
+            TweenPosition.Begin(item2, 0.3f, new Vector3(Target(item2).x - 920, 0, 0));
         }
         else {
-            TweenPosition.Begin(item1, 0.3f, new Vector3(item1.transform.localPosition.x + 920, 0, 0));
-            TweenPosition.Begin(item2, 0.3f, new Vector3(item2.transform.localPosition.x + 920, 0, 0));
+            TweenPosition.Begin(item1, 0.3f, new Vector3(Target(item1).x + 920, 0, 0));
+            TweenPosition.Begin(item2, 0.3f, new Vector3(Target(item2).x + 920, 0, 0));
         }
         // Wait a little longer than the 0.3 s tween before allowing the next swipe.
         base.Invoke("ResetAnim",0.4f);//一定时间后重置左右移动开关
@@ -134,5 +134,14 @@ public class PreviewCarUI : MonoBehaviour {
 
     void ResetAnim() {
         isMove = true;
+    }
+
+    /// <summary>
+    /// Where item is headed: the end of a slide still under way, else where it stands, so a tap
+    /// during the slide still ends on a page.
+    /// </summary>
+    Vector3 Target(GameObject item) {
+        TweenPosition tween = item.GetComponent<TweenPosition>();
+        return tween != null && tween.enabled ? tween.to : item.transform.localPosition;
     }
 }

@@ -116,13 +116,23 @@ public class ProductUI : MonoBehaviour
     if (isUp) 
     { 
       // Each page moves both items 390 local units over 0.3 s, ignoring time scale.
-      TweenPosition.Begin(item1,0.3f,new Vector3(0,item1.transform.localPosition.y+390,0)).ignoreTimeScale = true;
-      TweenPosition.Begin(item2,0.3f,new Vector3(0,item2.transform.localPosition.y+390,0)).ignoreTimeScale = true; 
+      TweenPosition.Begin(item1,0.3f,new Vector3(0,Target(item1).y+390,0)).ignoreTimeScale = true;
+      TweenPosition.Begin(item2,0.3f,new Vector3(0,Target(item2).y+390,0)).ignoreTimeScale = true; 
     } 
     else 
     { 
-      TweenPosition.Begin(item1,0.3f,new Vector3(0,item1.transform.localPosition.y-390,0)).ignoreTimeScale = true;
-      TweenPosition.Begin(item2,0.3f,new Vector3(0,item2.transform.localPosition.y-390,0)).ignoreTimeScale = true; 
+      TweenPosition.Begin(item1,0.3f,new Vector3(0,Target(item1).y-390,0)).ignoreTimeScale = true;
+      TweenPosition.Begin(item2,0.3f,new Vector3(0,Target(item2).y-390,0)).ignoreTimeScale = true; 
     } 
+  } 
+  
+  /// <summary>
+  /// Where item is headed: the end of a page turn still under way, else where it stands, so a
+  /// tap during the tween still ends on a page.
+  /// </summary>
+  Vector3 Target(GameObject item) 
+  { 
+    TweenPosition tween = item.GetComponent<TweenPosition>(); 
+    return tween != null && tween.enabled ? tween.to : item.transform.localPosition; 
   } 
 } 

@@ -64,7 +64,7 @@ public class RankInterface : MonoBehaviour {
 	                list.Sort(delegate(RankModel mode1 , RankModel mode2){   
 	                    System.Type t = typeof(RankModel);   
 	                    System.Reflection.PropertyInfo p = t.GetProperty(field);  
-						return rule.ToLower().Equals("asc") ? p.GetValue(mode1,null).ToString().CompareTo(p.GetValue(mode2,null).ToString()) : p.GetValue(mode2,null).ToString().CompareTo(p.GetValue(mode1,null).ToString());
+						return rule.ToLower().Equals("asc") ? ((System.IComparable)p.GetValue(mode1,null)).CompareTo(p.GetValue(mode2,null)) : ((System.IComparable)p.GetValue(mode2,null)).CompareTo(p.GetValue(mode1,null));
 	                });   
 					foreach(RankModel m in list){
 						

@@ -317,6 +317,8 @@ public class SuspectAI : MonoBehaviour {
 			} else {
 				normalSpeed = CarControl.minSpeed;
 				n2o.SetActive(false);
+				// The boost of an earlier hit ends here too, or its end would give the wreck a cruise speed.
+				isN2o = false;
 
 				//播放爆炸效果并且销毁车辆
 				Instantiate(boom, new Vector3(col.transform.position.x, -1f, col.transform.position.z + 3f), Quaternion.Euler(Vector3.zero));

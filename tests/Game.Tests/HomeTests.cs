@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 using static HostSession;
 
@@ -205,5 +206,91 @@ public class HomeTests
         Assert.Contains("World/Row0/Name = \"You\"", output);
         Assert.Contains("MyRank/Rank = \"1\"", output);
         Assert.Contains("MyRank/Score = \"1234\"", output);
+    }
+    [Fact]
+    public void BackFromTheStageModeGarageAndLobbyScreensFadesTheOverlayAway()
+    {
+        string output = Later().Play("click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5", "click Item1/Normal",
+            "wait 1.5", "key Escape", "wait 1.5", "show", "key Escape", "wait 1.5", "show", "key Escape", "wait 1.5", "show",
+            "click Splash/Multiplayer", "wait 1.5", "click Carport/Left/Play", "wait 11", "key Escape", "wait 1.5", "show");
+        Assert.Contains("GameModel/ModeSelect/Item1/Normal [", output);
+        Assert.Contains("Splash/Start []", output);
+        Assert.Contains("Carport/Left/Play []", output);
+        Assert.DoesNotContain("HomePage/Black [", output);
+    }
+
+    [Fact]
+    public void ADialogShownAgainRightAfterItClosesStaysOpen()
+    {
+        string output = Later().Play("click Splash/Start", "wait 1.5", "click Item1/Car1", "click Carport/Left/Unlock", "wait 0.5",
+            "click LackDialog/Close", "wait 0.1", "click Carport/Left/Unlock", "wait 0.5", "show");
+        Assert.Contains("Dialogs/BlackBg [black]", output);
+        Assert.Contains("Dialogs/LackDialog [dialog_bg]", output);
+    }
+
+    static Vector3 At(string path)
+    {
+        return Commands.Find(path).transform.localPosition;
+    }
+
+    [Fact]
+    public void PagesTurnedBackDuringTheirSlideEndOnTheirPage()
+    {
+        InHome("click Splash/Start", "wait 1.5", "click PreviewCar/Right", "wait 0.1", "click PreviewCar/Left", "wait 0.5");
+        Assert.Equal(new[] { 0f, 920f }, new[] { At("PreviewCar/Item1").x, At("PreviewCar/Item2").x });
+        InProcess("click Item1/Car1", "click Carport/Left/Unlock", "wait 0.5", "click LackDialog/Get", "wait 0.5",
+            "click Cash/Down", "wait 0.1", "click Cash/Up", "wait 0.5");
+        Assert.Equal(new[] { 0f, -390f }, new[] { At("Cash/MoneyItem1").y, At("Cash/MoneyItem2").y });
+        InProcess("click StorePanel/Close", "wait 0.5", "click Item1/Car0", "click Carport/Left/Play", "wait 1.5",
+            "click ModeSelect/Right", "wait 0.1", "click ModeSelect/Left", "wait 0.5");
+        Assert.Equal(new[] { 0f, 1024f }, new[] { At("ModeSelect/Item1").x, At("ModeSelect/Item2").x });
+        Engine.Reset();
+    }
+
+    [Fact]
+    public void TheWorldsTopPlayerHasRankOne()
+    {
+        InHome("click Splash/Start", "wait 1.5", "click Carport/Left/Play", "wait 1.5", "click Rank/Login", "wait 0.5");
+        GlobalVariable.isLogin = false;
+        GlobalVariable.meModel = new RankModel { rank = "0", user = "You", score = 1234, icon = "null" };
+        GlobalVariable.oilModeTabFriend = false;
+        GameEventHelper.dispatcher.dispatchEvent(new GameEvent("loading_me_data"), null);
+        GlobalVariable.oilModeTabFriend = true;
+        Assert.Equal("1", Commands.Find("MyRank/Rank").GetComponent<UILabel>().text);
+        Engine.Reset();
+    }
+
+    [Fact]
+    public void ALobbySlotThatIsKickedOrReopenedIsNotReadyUntilItsNewPlayerIs()
+    {
+        InHome("click Splash/Multiplayer", "wait 1.5", "click Carport/Left/Play");
+        MulitplayerItemUI[] slots = Engine.AllObjects.Select(o => o.GetComponent<MulitplayerItemUI>()).Where(s => s != null).ToArray();
+        MulitplayerItemUI kicked = null;
+        for (int i = 0; i < 400 && kicked == null; i++)
+        {
+            Engine.Run(0.05f);
+            kicked = slots.FirstOrDefault(s => s.user.text != "" && !s.GetReadyStatus());
+        }
+        int readies = 0;
+        GameEventListener.EventListenerDelegate count = e => readies += e.target == kicked ? 1 : 0;
+        GameEventHelper.dispatcher.addEventListener("multiplayer_ready", count);
+        kicked.KickPlayer();
+        Engine.Run(9);
+        GameEventHelper.dispatcher.removeEventListener("multiplayer_ready", count);
+        Assert.InRange(readies, 0, 1);
+        Assert.Contains(slots, s => s.GetReadyStatus());
+        kicked = slots.First(s => s.GetReadyStatus());
+        kicked.KickPlayer();
+        Assert.False(kicked.GetReadyStatus());
+
+        Commands.Run("key Escape");
+        Commands.Run("wait 1.5");
+        Commands.Run("click Carport/Left/Play");
+        for (int i = 0; i < 400 && !slots[0].gameObject.activeInHierarchy; i++)
+        {
+            Engine.Run(0.05f);
+        }
+        Assert.All(slots, s => Assert.False(s.GetReadyStatus()));
+        Engine.Reset();
     }
 }

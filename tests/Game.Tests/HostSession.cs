@@ -63,6 +63,31 @@ public class HostSession
         return string.Join("\n_|_\n", start.Concat(entries)) + "\n_|_\n";
     }
 
+    /// <summary>
+    /// The host's scenes in this process on a later run's save, the commands run: what the host's
+    /// commands cannot show (where things are, a component's state) is read from the objects.
+    /// </summary>
+    public static void InHome(params string[] commands)
+    {
+        SaveState.Fresh();
+        File.WriteAllText(SaveState.File, LaterSave());
+        UnityEngine.Engine.Reset();
+        UnityEngine.Engine.RegisterScene("Home", HomeScene.Build);
+        UnityEngine.Engine.RegisterScene("GamePlay", GamePlayScene.Build);
+        UnityEngine.Engine.Start(0);
+        UnityEngine.Engine.Run(0.5f);
+        InProcess(commands);
+    }
+
+    /// <summary>Runs the commands in this process, as the host does.</summary>
+    public static void InProcess(params string[] commands)
+    {
+        foreach (string command in commands)
+        {
+            Commands.Run(command);
+        }
+    }
+
     /// <summary>Runs the commands; no job may throw.</summary>
     public string Play(params string[] commands)
     {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -73,7 +74,8 @@ public class ModeTests
         }
         Assert.Contains(cars, ai => ai.roadway < 3);
         Assert.Contains(cars, ai => ai.roadway > 2);
-        Assert.All(cars, ai => Assert.Equal(ai.roadway < 3, ai.GetComponent<Rigidbody>().velocity.z < 0));
+        // A car that the player hit has stopped.
+        Assert.All(cars.Where(ai => ai.speed > 0), ai => Assert.Equal(ai.roadway < 3, ai.GetComponent<Rigidbody>().velocity.z < 0));
         Assert.All(Engine.AllObjects.Where(o => o.name == "RoadArrow" && o.activeInHierarchy),
             arrow => Assert.Equal(180f, arrow.transform.localEulerAngles.z, 1f));
         GlobalVariable.isFront = true;
@@ -133,6 +135,59 @@ public class ModeTests
         // Passed and gone, the way is free again.
         Engine.Run(1);
         Assert.True(ai.isFront && ai.isLeft);
+        Engine.Reset();
+    }
+
+    [Fact]
+    public void ACarRammedFromBehindByABoostingCarCrashesAndTheBoosterPassesThrough()
+    {
+        GameObject player = InRace(GameModel.Multiplayer);
+        PlayerAI rammer = Clone("AICar2").GetComponent<PlayerAI>();
+        typeof(PlayerAI).GetField("isN2o", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(rammer, true);
+        rammer.transform.position = player.transform.position - new Vector3(0, 0, 2);
+        // Sparks of an earlier bump in the race are put out, so only this hit shows.
+        rammer.transform.FindChild("CarCollision").gameObject.SetActive(false);
+        Engine.Step();
+        Assert.True(player.transform.FindChild("CarCollision").gameObject.activeSelf);
+        Assert.False(rammer.transform.FindChild("CarCollision").gameObject.activeSelf);
+
+        PlayerAI rammed = Clone("AICar1").GetComponent<PlayerAI>();
+        GlobalVariable.isN2o = true;
+        rammed.transform.position = player.transform.position + new Vector3(0, 0, 2);
+        rammed.transform.FindChild("CarCollision").gameObject.SetActive(false);
+        Engine.Step();
+        GlobalVariable.isN2o = false;
+        Assert.True(rammed.transform.FindChild("CarCollision").gameObject.activeSelf);
+        Engine.Reset();
+    }
+
+    [Fact]
+    public void ASuspectSubduedWhileItsBoostRunsStaysSlow()
+    {
+        GameObject player = InRace(GameModel.Police);
+        Engine.Run(4);
+        GameObject suspect = Clone("SuspectCar");
+        Collider hit = player.GetComponent<BoxCollider>();
+        suspect.SendMessage("OnTriggerEnter", hit);
+        Engine.Run(4);
+        GlobalVariable.isN2o = true;
+        suspect.SendMessage("OnTriggerEnter", hit);
+        GlobalVariable.isN2o = false;
+        Engine.Run(2.5f);
+        Assert.Equal(CarControl.minSpeed, suspect.GetComponent<Rigidbody>().velocity.z);
+        Engine.Reset();
+    }
+
+    [Fact]
+    public void AnHpOrFuelEventBeforeTheCarsFirstFrameIsTakenWithoutError()
+    {
+        Engine.Reset();
+        GameObject effects = new GameObject("Recovery");
+        effects.AddComponent<ParticleSystem>();
+        effects.AddComponent<CarRecoveryHp>();
+        effects.AddComponent<CarRecoveryOil>();
+        GameEventHelper.dispatcher.dispatchEvent(new GameEvent("recovery_hp", "Small"), null);
+        GameEventHelper.dispatcher.dispatchEvent(new GameEvent("oil_change", "Small"), null);
         Engine.Reset();
     }
 

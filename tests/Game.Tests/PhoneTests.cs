@@ -62,13 +62,7 @@ public class PhoneTests
     [Fact]
     public void APaidGoldPackIsCreditedSavedAndTracked()
     {
-        SaveState.Fresh();
-        File.WriteAllText(SaveState.File, LaterSave());
-        Engine.Reset();
-        Engine.RegisterScene("Home", HomeScene.Build);
-        Engine.RegisterScene("GamePlay", GamePlayScene.Build);
-        Engine.Start(0);
-        Engine.Run(0.5f);
+        InHome();
         TextWriter console = Console.Out;
         StringWriter printed = new StringWriter();
         Console.SetOut(printed);
