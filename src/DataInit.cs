@@ -67,9 +67,9 @@ public class DataInit : MonoBehaviour {
             GlobalVariable.isSound = GameDataManger.GetSoundStatus();  //音效是否开了
             GlobalVariable.isTouch = GameDataManger.GetControlStatus();  //是否为触摸模式
             int loginTime = GameDataManger.GetLoginDate();  //获取登陆时间
-            // The comparison uses only the day of year, so the same day in a different year counts
-            // as the same day.
-            if (loginTime != System.DateTime.Now.DayOfYear)
+            // The date is the year times 1000 plus the day of year, so the same day of another year
+            // is another day.
+            if (loginTime != System.DateTime.Now.Year * 1000 + System.DateTime.Now.DayOfYear)
             {
                 GameDataManger.SetTodayShareStatus(false);
                 GameDataManger.ResetVideoADTimes();

@@ -264,6 +264,7 @@ public class GameData : MonoBehaviour
         if (mapGameData.ContainsKey(key))
         {
             mapGameData.Remove(key);
+            hasChanged = true;
         }
     }
 

@@ -165,15 +165,16 @@ public static class GameDataManger
     }
 
     /// <summary>
-    /// The day of year of the last start (0 if never), and records today as the new login date, so
-    /// a later start on the same day keeps today's share and video state.
+    /// The date of the last start, year * 1000 + day of year (0 if never), and records today as the
+    /// new login date, so a later start on the same day keeps today's share and video state.
     /// </summary>
     public static int GetLoginDate()
     {
         int date = GameData.GetInt(GameKey.LoginDate.ToString(), 0);
-        if (date != System.DateTime.Now.DayOfYear)
+        int today = System.DateTime.Now.Year * 1000 + System.DateTime.Now.DayOfYear;
+        if (date != today)
         {
-            GameData.SetInt(GameKey.LoginDate.ToString(), System.DateTime.Now.DayOfYear);
+            GameData.SetInt(GameKey.LoginDate.ToString(), today);
             GameData.Save();
         }
         return date;

@@ -17,7 +17,7 @@ public enum GameKey
     MusicStatus,        //音乐
     SoundStatus,        //音效
     ControlStatus,      //触摸控制
-    LoginDate,          //上次登录(一年中的第几天)
+    LoginDate,          //上次登录(年*1000+一年中的第几天)
     TodayShareStatus,   //今天是否已分享
     ShareStatus,        //是否分享过
     VungleTimes,        //Vungle视频广告次数

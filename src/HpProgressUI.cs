@@ -157,6 +157,11 @@ public class HpProgressUI : MonoBehaviour
         {
             changeValue = (int)CarControl.currentSpeed * 10;
         }
+        // A slow bump can draw a negative random part; a hit never heals.
+        if (changeValue < 0)
+        {
+            changeValue = 0;
+        }
 
         hpValue -= changeValue;
         hpTempChange += changeValue;

@@ -77,7 +77,7 @@ public class MultiplayerResultItemUI : MonoBehaviour
     private void Init()
     {
         name.text = GlobalVariable.playerAIArray[3 - index].user;
-        level.spriteName = GameDataManger.GetCreditLevel(GlobalVariable.mutliplayerScore);
+        level.spriteName = GameDataManger.GetCreditLevel(GlobalVariable.playerAIArray[3 - index].score);
         switch (index)
         {
             case 0:

@@ -19,6 +19,7 @@ public class ObstacleCarCollider : MonoBehaviour {
 			// The obstacle car stops and becomes a trigger, so this contact damages the player
 			// only once.
 			gameObject.GetComponent<ObstacleCarAI>().speed = 0f;
+			gameObject.GetComponent<ObstacleCarAI>().Run();
 			gameObject.GetComponent<BoxCollider>().isTrigger = true;
 			col.gameObject.GetComponent<CarControl>().CarCollider();
 

@@ -45,10 +45,14 @@ public class OilFriendRankItemUI : MonoBehaviour {
         {
             rank.text = GlobalVariable.oilMode[index].rank;
             name.text = GlobalVariable.oilMode[index].user;
-            // Marks the row whose name matches the player; the marker is never hidden again.
+            // Marks the row whose name matches the player, and only that row.
             if (name.text == GlobalVariable.meModel.user)
             {
                 meScore.SetActive(true);
+            }
+            else
+            {
+                meScore.SetActive(false);
             }
             score.text = GlobalVariable.oilMode[index].score.ToString();
             // Icons stored as the text "null" are skipped.
@@ -63,6 +67,7 @@ public class OilFriendRankItemUI : MonoBehaviour {
             name.text = string.Empty;
             score.text = string.Empty;
             icon.mainTexture = null;
+            meScore.SetActive(false);
         }
     }
 }

@@ -165,7 +165,7 @@ public class PlayerAI : MonoBehaviour
 				}else if(isTouch){
 					leftAndRight = 0;
 				}else if(isLeft){
-					leftAndRight = Random.Range(-1,0);
+					leftAndRight = Random.Range(-1,1);
 				}else{
 					leftAndRight = 0;
 				}

@@ -41,15 +41,19 @@ public class RankInterface : MonoBehaviour {
 	}
 	
 	public static void SubmitScore(string leaderboardID, int score){
-		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		jo.Call("SubmitScore", leaderboardID,score.ToString());
+		if (Application.platform == RuntimePlatform.Android) {
+			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+			jo.Call("SubmitScore", leaderboardID,score.ToString());
+		}
 	}
 	
 	public static void OnceSumbit(){
-		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		jo.Call("SubmitFacebookScore");
+		if (Application.platform == RuntimePlatform.Android) {
+			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+			jo.Call("SubmitFacebookScore");
+		}
 	}
 	/// <summary>
 	/// 对数组进行排序

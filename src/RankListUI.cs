@@ -20,9 +20,7 @@ public class RankListUI : MonoBehaviour {
     /// </summary>
     public void ChangeList(GameObject obj)
     {
-        // Flips the flag instead of setting it from the button, so pressing the same tab twice
-        // leaves the flag out of step with the visible list.
-        GlobalVariable.oilModeTabFriend = !GlobalVariable.oilModeTabFriend;
+        GlobalVariable.oilModeTabFriend = obj.name == "FriendBtn";
         friend.SetActive(obj.name=="FriendBtn"?true:false);
         world.SetActive(obj.name == "FriendBtn" ? false : true);
 

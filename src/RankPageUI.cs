@@ -41,9 +41,7 @@ public class RankPageUI : MonoBehaviour {
                         break;
                 }
             }
-            // This bound compares x against a tenth of the screen height, unlike the upward check,
-            // which uses the width.
-            if(second.y>first.y && Mathf.Abs(second.y-first.y)>20 && first.x>Screen.height/10f && first.x<Screen.width/4f)
+            if(second.y>first.y && Mathf.Abs(second.y-first.y)>20 && first.x>Screen.width/10f && first.x<Screen.width/4f)
             {
                 switch(pageType)
                 {

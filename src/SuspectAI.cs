@@ -253,11 +253,13 @@ public class SuspectAI : MonoBehaviour {
 					isTurn = true;
 				}
 					
-				// The lane number and the restore flags are reset even when neither side is free
-				// and isTurn stays false.
+				// The restore flags are reset only for a new turn, so a car that stays in its lane
+				// still straightens up.
 				roadway = 3;
-				startToRestore = false;
-				turnCompleted = false;
+				if(isTurn) {
+					startToRestore = false;
+					turnCompleted = false;
+				}
 			} else if(currentPostion.x == -1) {
 				if(SuspectLeftTigger.isLeft && SuspectRightTigger.isRight) {
 					turnDirection = Random.Range(0, 2);
@@ -271,8 +273,10 @@ public class SuspectAI : MonoBehaviour {
 				}
 					
 				roadway = 2;
-				startToRestore = false;
-				turnCompleted = false;
+				if(isTurn) {
+					startToRestore = false;
+					turnCompleted = false;
+				}
 			} else if(currentPostion.x == -2.9f) {
 				if(SuspectRightTigger.isRight) {
 					turnDirection = 1;
@@ -287,7 +291,7 @@ public class SuspectAI : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider col) {
-		if(col.tag == "Player" && this.gameObject.tag == "SuspectCar") {
+		if(col.tag == "Player" && this.gameObject.tag == "SuspectCar" && !isCrash) {
 			int temp = 0;
 
 			//GodSpeed
