@@ -207,6 +207,7 @@ public class HomeTests
         Assert.Contains("MyRank/Rank = \"1\"", output);
         Assert.Contains("MyRank/Score = \"1234\"", output);
     }
+
     [Fact]
     public void BackFromTheStageModeGarageAndLobbyScreensFadesTheOverlayAway()
     {
@@ -283,9 +284,7 @@ public class HomeTests
         kicked.KickPlayer();
         Assert.False(kicked.GetReadyStatus());
 
-        Commands.Run("key Escape");
-        Commands.Run("wait 1.5");
-        Commands.Run("click Carport/Left/Play");
+        InProcess("key Escape", "wait 1.5", "click Carport/Left/Play");
         for (int i = 0; i < 400 && !slots[0].gameObject.activeInHierarchy; i++)
         {
             Engine.Run(0.05f);

@@ -68,13 +68,9 @@ public class PhoneTests
         Console.SetOut(printed);
         try
         {
-            foreach (string command in new[] { "click Splash/Start", "wait 1.5", "click Item1/Car1", "click Carport/Left/Unlock", "wait 0.5", "click LackDialog/Get", "wait 0.5" })
-            {
-                Commands.Run(command);
-            }
+            InProcess("click Splash/Start", "wait 1.5", "click Item1/Car1", "click Carport/Left/Unlock", "wait 0.5", "click LackDialog/Get", "wait 0.5");
             PhoneActivity.PayNext = true;
-            Commands.Run("click GoldItem1/Gold2");
-            Commands.Run("wait 2");
+            InProcess("click GoldItem1/Gold2", "wait 2");
         }
         finally
         {
